@@ -1,0 +1,325 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Lazily created game state shared through the "GameStatus" DataBase.
+/// </summary>
+public class GameStatus
+{
+    public DataBase gameStatusData;
+
+
+    public int nowLevel;
+
+    public static GameStatus instance;
+
+    public static GameStatus Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                Init();
+            }
+            return instance;
+        }
+    }
+    /// <summary>
+    /// A one-time migration copies the old unprefixed ring keys and max onto
+    /// WaterGameScene1-prefixed keys, then stamps sceneVersion so it does not run again.
+    /// </summary>
+    public static void Init()
+    {
+        const string VERSION = "5";
+        if (EncryptionManager.GetString("sceneVersion", "") != VERSION)
+        {
+            // Only the first 38 ring slots are migrated.
+            for (int i = 0; i < 38; i++)
+            {
+                var t2 = string.Format("WaterGameScene1huanObj{0}", i);
+                var t1 = string.Format("huanObj{0}", i);
+                EncryptionManager.SetDouble(t2 + "Px", EncryptionManager.GetDouble(t1 + "Px", 0));
+                EncryptionManager.SetDouble(t2 + "Py", EncryptionManager.GetDouble(t1 + "Py", 0));
+                EncryptionManager.SetDouble(t2 + "Pz", EncryptionManager.GetDouble(t1 + "Pz", 0));
+                EncryptionManager.SetDouble(t2 + "Rx", EncryptionManager.GetDouble(t1 + "Rx", 0));
+                EncryptionManager.SetDouble(t2 + "Ry", EncryptionManager.GetDouble(t1 + "Ry", 0));
+                EncryptionManager.SetDouble(t2 + "Rz", EncryptionManager.GetDouble(t1 + "Rz", 0));
+                EncryptionManager.SetDouble(t2 + "Rw", EncryptionManager.GetDouble(t1 + "Rw", 0));
+            }
+
+            EncryptionManager.SetDouble("WaterGameScene1waterHuanNumMax", EncryptionManager.GetDouble("waterHuanNumMax", 0));
+
+            EncryptionManager.SetString("sceneVersion", VERSION);
+
+            EncryptionManager.Save();
+        }
+
+        instance = new GameStatus();
+        instance.audioStatusBase = AudioManager.Instance.GetDefaultAudioStatusBase("die");
+
+        instance.gameStatusData = DataManager.Instance.addData("GameStatus");
+        // New players start with 5 "zuanShi".
+        instance.gameStatusData.SetNumberValue("zuanShi", EncryptionManager.GetDouble("zuanShi", 5));
+        Instance.gameStatusData.SetStringValue("FindFriends", EncryptionManager.GetString("FindFriends", ""));
+        Instance.gameStatusData.SetStringValue("StartScene2", EncryptionManager.GetString("StartScene2", ""));
+        Instance.gameStatusData.SetNumberValue("playTime", EncryptionManager.GetDouble("playTime", 0));
+
+        Instance.gameStatusData.SetNumberValue("waterHuanNum", 0);
+        instance.gameStatusData.SetNumberValue("PlayerStatus", 3);
+        Instance.SetPlayerDieNum(0);
+
+        // playTime accumulates every frame from this point on.
+        Timer.Instance.BindUpdate(Instance.UpdateTime);
+    }
+
+    private void UpdateTime()
+    {
+        gameStatusData.SetNumberValue("playTime", gameStatusData.GetNumberValue("playTime") + Time.deltaTime);
+    }
+
+    public void SetPlayTime(float time)
+    {
+        gameStatusData.SetNumberValue("playTime", time);
+    }
+
+    public Transform target;
+
+    public Transform player;
+
+    public Transform startTarget;
+
+    public bool isRelive;
+
+    public float gameProgress;
+
+    public int WaterNum;
+
+    public int waterMax;
+
+    public StartScreenMenu startScreenMenu;
+
+    public List<Transform> pinList = new List<Transform>();
+
+    public List<Transform> waterHuanList = new List<Transform>();
+
+    public int maxLevel = 5;
+
+    /// <summary>
+    /// Duplicates are ignored. When the count reaches waterMax, the level is marked over for the
+    /// running scene and level. A new maximum is saved immediately.
+    /// </summary>
+    public void AddWaterHuan(Transform t)
+    {
+        if (!waterHuanList.Contains(t))
+        {
+            waterHuanList.Add(t);
+            var num = waterHuanList.Count;
+
+            gameStatusData.SetNumberValue("waterHuanNum", num);
+
+            if (num >= waterMax || num > gameStatusData.GetNumberValue("waterHuanNumMax"))
+            {
+                gameStatusData.SetNumberValue("waterHuanNumMax", num);
+                if (num >= waterMax)
+                {
+                    audioStatusBase.play();
+                    EncryptionManager.SetString(GameBaseStatus.Instance.GetRunSceneName() + nowLevel + "IsOver", "1");
+                }
+                EncryptionManager.SetDouble(GameBaseStatus.Instance.GetRunSceneName() + nowLevel + "waterHuanNumMax", num);
+                EncryptionManager.Save();
+            }
+        }
+    }
+
+    public void RemoveWaterHuan(Transform t)
+    {
+        if (waterHuanList.Contains(t))
+        {
+            waterHuanList.Remove(t);
+            gameStatusData.SetNumberValue("waterHuanNum", waterHuanList.Count);
+        }
+    }
+
+    public void SetStartScene(string name)
+    {
+        GameBaseStatus.Instance.SetStartSceneName("StartScene2");
+    }
+
+    public bool IsOver()
+    {
+        return gameStatusData.GetNumberValue("isOver") == 1;
+    }
+
+    public void SetIsOver(bool b)
+    {
+        if (b)
+        {
+            gameStatusData.SetNumberValue("isOver", 1);
+        }
+        else
+        {
+            gameStatusData.SetNumberValue("isOver", 0);
+        }
+    }
+
+    public void RelivePlayer()
+    {
+        UIController.Instance.Pop("OverLayer");
+        Instance.SetPlayerStatus(1);
+        EncryptionManager.SetInt("ReliveNum", EncryptionManager.GetInt("ReliveNum", 0) + 1);
+        EncryptionManager.Save();
+        FireBaseManager.Instance.Analytics("relive_player" + Instance.gameStatusData.GetNumberValue("level").ToString("f0"));
+    }
+
+    public bool IsFindFriends()
+    {
+        return gameStatusData.GetStringValue("FindFriends") == "1";
+    }
+
+    public bool IsStartScene2()
+    {
+        return gameStatusData.GetStringValue("StartScene2") == "1";
+    }
+
+    public void SetPlayerStatus(int status)
+    {
+        gameStatusData.SetNumberValue("PlayerStatus", status);
+    }
+
+    public double GetPlayerStatus()
+    {
+        return gameStatusData.GetNumberValue("PlayerStatus");
+    }
+
+    public void SetPlayerDieNum(int num)
+    {
+        gameStatusData.SetNumberValue("PlayerDieNumShowAd", num);
+    }
+
+    public int GetPlayerDieNum()
+    {
+        return (int)gameStatusData.GetNumberValue("PlayerDieNumShowAd");
+    }
+
+    public AudioStatusBase audioStatusBase;
+
+    public void AddPin(Transform t)
+    {
+        if (!pinList.Contains(t))
+        {
+            pinList.Add(t);
+        }
+    }
+
+    public void RemovePin(Transform t)
+    {
+        if (pinList.Contains(t))
+        {
+            pinList.Remove(t);
+        }
+    }
+
+    /// <summary>
+    /// Saves the ring and pin poses per scene and level. It does nothing when no "huanObj" data is
+    /// registered.
+    /// </summary>
+    public void SavePlayerPosition()
+    {
+        string name = GameBaseStatus.Instance.GetRunSceneName() + nowLevel;
+        var data = DataManager.Instance.getData("huanObj");
+        if (data != null)
+        {
+            EncryptionManager.SetDouble(nowLevel + "playTime", gameStatusData.GetNumberValue("playTime"));
+            var list = (data.GetObjectValue("BoxListGenerate") as BoxListGenerate).objList;
+            var index = 0;
+            foreach (var obj in list)
+            {
+                // Ring keys depend on list order, so restoring relies on the same objList
+                // ordering.
+                var t2 = string.Format("{0}huanObj{1}", name, index);
+                EncryptionManager.SetDouble(t2 + "Px", obj.transform.position.x);
+                EncryptionManager.SetDouble(t2 + "Py", obj.transform.position.y);
+                EncryptionManager.SetDouble(t2 + "Pz", obj.transform.position.z);
+                EncryptionManager.SetDouble(t2 + "Rx", obj.transform.rotation.x);
+                EncryptionManager.SetDouble(t2 + "Ry", obj.transform.rotation.y);
+                EncryptionManager.SetDouble(t2 + "Rz", obj.transform.rotation.z);
+                EncryptionManager.SetDouble(t2 + "Rw", obj.transform.rotation.w);
+                index++;
+            }
+            foreach (var pin in pinList)
+            {
+                var t2 = string.Format("{0}{1}", name, pin.name);
+                EncryptionManager.SetDouble(t2 + "Px", pin.position.x);
+                EncryptionManager.SetDouble(t2 + "Py", pin.position.y);
+                EncryptionManager.SetDouble(t2 + "Pz", pin.position.z);
+                EncryptionManager.SetDouble(t2 + "Rx", pin.rotation.x);
+                EncryptionManager.SetDouble(t2 + "Ry", pin.rotation.y);
+                EncryptionManager.SetDouble(t2 + "Rz", pin.rotation.z);
+                EncryptionManager.SetDouble(t2 + "Rw", pin.rotation.w);
+            }
+
+            EncryptionManager.SetString("isSave", "1");
+            EncryptionManager.Save();
+        }
+    }
+
+    public void SetLeaderboard()
+    {
+        var level = (int)gameStatusData.GetNumberValue("level");
+
+        var gamelevel = (int)Instance.gameStatusData.GetNumberValue("GameLevel");
+
+        int dieNum = 0;
+
+        for (int i = 0; i < maxLevel; i++)
+        {
+            string key = GetSaveStartKey() + i;
+            dieNum += EncryptionManager.GetInt(key + "DieNum", 0);
+        }
+
+        if (dieNum == 0)
+        {
+            dieNum = 1;
+        }
+    }
+
+    public void SetAchievement(string key, UIChangeDelegate callback = null)
+    {
+        GallaTec.Utils.IsPhone();
+    }
+
+    public void Reward()
+    {
+    }
+
+    /// <summary>
+    /// Produces keys like "difficulty_+1level_" and the level then gets appended.
+    /// </summary>
+    public string GetSaveStartKey()
+    {
+        return "difficulty_+" + gameStatusData.GetNumberValue("GameLevel").ToString("f0") + "level_";
+    }
+
+    /// <summary>
+    /// Takes a one-based level, stores it zero-based, and loads "LevelScene" plus the level.
+    /// </summary>
+    public void StartGame(int level, bool force = false)
+    {
+        target = null;
+        gameStatusData.SetNumberValue("level", level - 1);
+        string key = Instance.GetSaveStartKey() + (level - 1);
+        gameStatusData.SetNumberValue("PlayerDieNum", EncryptionManager.GetInt(key + "DieNum", 0));
+        GallaTec.Utils.GoToScene("LevelScene" + level, force);
+    }
+
+    public void SaveGame()
+    {
+
+    }
+
+    public void Over()
+    {
+
+    }
+
+}

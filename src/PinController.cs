@@ -1,0 +1,28 @@
+using System.Collections;
+using System.Collections.Generic;
+using GameConnect;
+using UnityEngine;
+using UnityEngine.Playables;
+
+public class PinController : MonoBehaviour {
+    void OnEnable(){
+        GameStatus.Instance.AddPin(transform);
+        StartCoroutine(Generate());
+    }
+    public IEnumerator Generate()
+    {
+        // Waits one frame so the restore runs after this frame's setup calls.
+        yield return null;
+        // The key is scene name + level + object name, so objects with the same name share a save.
+        // A saved z of exactly 0 counts as nothing saved.
+        string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
+        double v3z = (float)EncryptionManager.GetDouble(str + "Pz",0);
+        if(v3z != 0)
+        {
+            transform.position = new Vector3((float)EncryptionManager.GetDouble(str + "Px", 0),(float)EncryptionManager.GetDouble(str + "Py", 0), (float)v3z);
+        }
+    }
+    void OnDestroy(){
+        GameStatus.Instance.RemovePin(transform);
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+using System.Collections.Generic;
+using GameConnect;
+using UnityEngine;
+
+public class PinControllerEx : MonoBehaviour {
+	// Use this for initialization
+	void OnEnable(){
+        GameStatus.Instance.AddPin(transform);
+        StartCoroutine(Generate());
+    }
+    public IEnumerator Generate()
+    {
+        yield return null;
+        // Uses the same key scheme as PinController. The saved Ry value doubles as the flag, so a
+        // rotation whose y is exactly 0 is left unchanged. Components are used as stored, without
+        // normalising.
+        string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
+        double rz = (float)EncryptionManager.GetDouble(str + "Ry", 0);
+        if (rz != 0)
+        {
+            transform.rotation = new Quaternion((float)EncryptionManager.GetDouble(str + "Rx", 0), (float)rz,
+                (float)EncryptionManager.GetDouble(str + "Rz", 0),
+                (float)EncryptionManager.GetDouble(str + "Rw", 0));
+        }
+    }
+    void OnDestroy()
+    {
+        GameStatus.Instance.RemovePin(transform);
+    }
+}
