@@ -46,7 +46,7 @@ public class ContinueGame : MonoBehaviour
     /// </summary>
     void RePlayerEx(SelectStatus b)
     {
-        if (b == SelectStatus.yes)
+        if (b == SelectStatus.sure)
         {
             string str = GameStatus.Instance.gameStatusData.GetNumberValue("level").ToString("f0");
             GameStatus.Instance.SetIsOver(false);

@@ -101,7 +101,7 @@ public class FlyFriend : MonoBehaviour
             attackTime += Time.deltaTime;
             UpdateEye(enemyTarget);
             //如果目标触发器不为0 或者 等待超过2秒
-            if (enemyTrigger.type != TriggerEnemyType.noWork || attackTime > 2)
+            if (enemyTrigger.type != TriggerEnemyType.DEFINE || attackTime > 2)
             {
                 enemyTarget = null;
                 attackTime = 0;

@@ -1,3 +1,4 @@
+using GallaTec;
 using GameConnect;
 using UnityEngine;
 using UnityEngine.UI;

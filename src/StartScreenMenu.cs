@@ -104,9 +104,9 @@ public class StartScreenMenu : MonoBehaviour
     }
     void PopWindowHint(SelectStatus b)
     {
-        // Only the DEFINE choice stores the flag; any other choice lets the hint show again next
+        // Only the confirm choice stores the flag; any other choice lets the hint show again next
         // time.
-        if (b == SelectStatus.DEFINE)
+        if (b == SelectStatus.sure)
         {
             EncryptionManager.SetString("gameInfo", "1");
             EncryptionManager.Save();

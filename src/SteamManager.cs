@@ -20,6 +20,11 @@ public class SteamManager : MonoBehaviour
 
     private bool m_bInitialized=false;
 
+    void Awake()
+    {
+        s_instance = this;
+    }
+
     /// <summary>
     /// Reads through the static instance, so it depends on s_instance having been assigned.
     /// </summary>

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DEMO_CreateWindowShareLink : MonoBehaviour
+{
+    public int windowIndicator;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelStatus : MonoBehaviour
+{
+    public string num;
+}

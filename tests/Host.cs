@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Does the host's part for the tests: a new run of the program with its own save folder, the
+/// start scene built as Unity would (main camera, an object with InitGame), and frames.
+/// </summary>
+static class Host
+{
+    /// <summary>Starts the program afresh; the save folder is kept when given.</summary>
+    public static string Boot(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string saveFolder = null)
+    {
+        saveFolder = saveFolder ?? Directory.CreateTempSubdirectory("game-test").FullName;
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", saveFolder);
+        PlayerLoop.Reset();
+        Application.platform = platform;
+        typeof(InitGame).GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        new GameObject("InitGame").AddComponent<InitGame>();
+        PlayerLoop.Step(0.02f);
+        return saveFolder;
+    }
+
+    public static void Press(KeyCode key)
+    {
+        Input.PressKey(key);
+        PlayerLoop.Step(0.02f);
+        Input.ReleaseKey(key);
+    }
+
+    public static GameObject Screen(string name)
+    {
+        Transform t = GameObjManager.Instance.uiRoot.Find(name);
+        return t == null ? null : t.gameObject;
+    }
+}
