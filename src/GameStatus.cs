@@ -9,7 +9,7 @@ public class GameStatus
     public DataBase gameStatusData;
 
 
-    public int nowLevel;
+    public int nowLevel = 1;
 
     public static GameStatus instance;
 

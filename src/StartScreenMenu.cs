@@ -49,10 +49,11 @@ public class StartScreenMenu : MonoBehaviour
     /// </summary>
     public void Previous()
     {
+        // Progress is saved while nowLevel still points at the level being left.
+        // Saving comes before the lists are cleared, so the pins are saved too.
+        GameStatus.Instance.SavePlayerPosition();
         GameStatus.Instance.pinList.Clear();
         GameStatus.Instance.waterHuanList.Clear();
-        // Progress is saved while nowLevel still points at the level being left.
-        GameStatus.Instance.SavePlayerPosition();
         GameStatus.Instance.nowLevel -= 1;
         // Wraps around: stepping back from level 1 goes to maxLevel.
         if (GameStatus.Instance.nowLevel < 1)
@@ -76,9 +77,9 @@ public class StartScreenMenu : MonoBehaviour
     /// </summary>
     public void Next()
     {
+        GameStatus.Instance.SavePlayerPosition();
         GameStatus.Instance.pinList.Clear();
         GameStatus.Instance.waterHuanList.Clear();
-        GameStatus.Instance.SavePlayerPosition();
         GameStatus.Instance.nowLevel += 1;
         // Wraps around: stepping past maxLevel returns to level 1.
         if (GameStatus.Instance.nowLevel > GameStatus.Instance.maxLevel)

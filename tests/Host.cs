@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -8,20 +9,19 @@ using Xunit;
 
 /// <summary>
 /// Does the host's part for the tests: a new run of the program with its own save folder, the
-/// start scene built as Unity would (main camera, an object with InitGame), and frames.
+/// start scene built as Unity would (by default only the main camera and InitGame), and frames.
 /// </summary>
 static class Host
 {
     /// <summary>Starts the program afresh; the save folder is kept when given.</summary>
-    public static string Boot(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string saveFolder = null)
+    public static string Boot(RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string saveFolder = null, System.Action scene = null)
     {
         saveFolder = saveFolder ?? Directory.CreateTempSubdirectory("game-test").FullName;
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", saveFolder);
         PlayerLoop.Reset();
         Application.platform = platform;
         typeof(InitGame).GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        new GameObject("InitGame").AddComponent<InitGame>();
+        (scene ?? Scenes.Base)();
         PlayerLoop.Step(0.02f);
         return saveFolder;
     }
@@ -35,7 +35,7 @@ static class Host
 
     public static GameObject Screen(string name)
     {
-        Transform t = GameObjManager.Instance.uiRoot.Find(name);
+        Transform t = GameObjManager.Instance.uiRoot.Cast<Transform>().LastOrDefault(c => c.name == name);
         return t == null ? null : t.gameObject;
     }
 }

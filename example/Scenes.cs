@@ -1,0 +1,61 @@
+using UnityEngine;
+
+/// <summary>
+/// The scenes' objects, as the scene files would hold them. Fields are set while the object is
+/// inactive, so Awake sees them as Unity's deserialized values.
+/// </summary>
+public static class Scenes
+{
+    public static T Add<T>(GameObject g) where T : Component
+    {
+        return g.AddComponent<T>();
+    }
+
+    public static GameObject Child(GameObject parent, string name, float x = 0, float y = 0)
+    {
+        var g = new GameObject(name);
+        g.transform.SetParent(parent.transform);
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
+    }
+
+    static AudioStatusBase Sound(GameObject g)
+    {
+        Add<AudioSource>(g);
+        return Add<AudioStatusBase>(g);
+    }
+
+    /// <summary>Every scene holds the main camera and the object with InitGame.</summary>
+    public static void Base()
+    {
+        Add<Camera>(new GameObject("Main Camera") { tag = "MainCamera" });
+        Add<InitGame>(new GameObject("InitGame"));
+    }
+
+    /// <summary>The start scene ("StartWaterScene"): the water-ring game.</summary>
+    public static StartScreenMenu StartWaterScene()
+    {
+        Base();
+        var root = new GameObject("WaterGame");
+        root.SetActive(false);
+        var box = Add<BoxListGenerate>(Child(root, "Rings", 0, 4));
+        box.target = box.transform;
+        var menu = Add<StartScreenMenu>(root);
+        menu.boxListGenerate = box;
+        var fountain = Add<Fountain>(Child(root, "Fountain", 0, -4));
+        fountain.target = fountain.transform;
+        fountain.particle = Add<ParticleSystem>(fountain.gameObject);
+        fountain.audioC = Sound(fountain.gameObject);
+        fountain.objPath = "Prefabs/Water";
+        Add<SimpleLevelButtonNext>(Child(root, "Next"));
+        Add<SimpleLevelButtonPrevious>(Child(root, "Previous"));
+        Add<RePlayGame>(Child(root, "RePlay")).generarte = box;
+        Add<ReSetColor>(Child(root, "ReSetColor")).generarte = box;
+        var layer = Add<SimpleLevelLayer>(Child(root, "LevelList"));
+        layer.path = "Prefabs/LevelButton";
+        layer.num = 5;
+        layer.target = layer.transform;
+        root.SetActive(true);
+        return menu;
+    }
+}
