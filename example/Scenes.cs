@@ -58,4 +58,45 @@ public static class Scenes
         root.SetActive(true);
         return menu;
     }
+
+    public static T Collider<T>(GameObject parent, string name, string tag, float x, float y) where T : Collider2D
+    {
+        var g = Child(parent, name, x, y);
+        g.tag = tag;
+        return Add<T>(g);
+    }
+
+    /// <summary>A platformer level ("LevelScene" + n): ground, the player with its joystick, a
+    /// checkpoint, an enemy, the finish and the progress bar.</summary>
+    public static PlayerController LevelScene()
+    {
+        Base();
+        var root = new GameObject("Level");
+        root.SetActive(false);
+        var ground = Collider<BoxCollider2D>(root, "Ground", "Untagged", 0, -1);
+        ground.size = new Vector2(100, 1);
+        ground.gameObject.layer = 8;
+        var playerObject = Child(root, "Player");
+        playerObject.tag = "Player";
+        var player = Add<PlayerController>(playerObject);
+        Add<Rigidbody2D>(playerObject);
+        Add<Animator>(playerObject);
+        Add<BoxCollider2D>(playerObject);
+        player.sRenderer = Add<SpriteRenderer>(playerObject);
+        player.groundCheck = Child(playerObject, "GroundCheck", 0, -0.5f).transform;
+        player.flyTarget = Child(playerObject, "FlyTarget", -0.5f, 0.8f).transform;
+        Child(playerObject, "FlyTargetEx", 0.5f, 0.8f);
+        player.whatIsGround = 1 << 8;
+        player.joystick = Add<Joystick>(Child(root, "Joystick"));
+        Collider<BoxCollider2D>(root, "Checkpoint", "ReliveTarget", 10, 0);
+        Collider<BoxCollider2D>(root, "Enemy", "Enemy", 15, 0);
+        Collider<BoxCollider2D>(root, "Over", "Over", 30, 0);
+        var progress = Add<GameProgress>(Child(root, "Progress"));
+        progress.startT = Child(root, "Start", 0, 0).transform;
+        progress.endT = Child(root, "End", 30, 0).transform;
+        progress.player = playerObject.transform;
+        progress.slider = Add<UnityEngine.UI.Slider>(progress.gameObject);
+        root.SetActive(true);
+        return player;
+    }
 }

@@ -225,6 +225,16 @@ public class GameStatus
     /// </summary>
     public void SavePlayerPosition()
     {
+        // In a level scene the player's position is saved under the level's key, where
+        // PlayerController.Start reads it back.
+        if (player != null)
+        {
+            string key = GetSaveStartKey() + gameStatusData.GetNumberValue("level").ToString("f0");
+            EncryptionManager.SetDouble(key + "PlayerPx", player.position.x);
+            EncryptionManager.SetDouble(key + "PlayerPy", player.position.y);
+            EncryptionManager.SetDouble(key + "PlayerPz", player.position.z);
+            EncryptionManager.Save();
+        }
         string name = GameBaseStatus.Instance.GetRunSceneName() + nowLevel;
         var data = DataManager.Instance.getData("huanObj");
         if (data != null)
@@ -286,6 +296,10 @@ public class GameStatus
     public void SetAchievement(string key, UIChangeDelegate callback = null)
     {
         GallaTec.Utils.IsPhone();
+        if (callback != null)
+        {
+            callback(null);
+        }
     }
 
     public void Reward()

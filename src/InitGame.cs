@@ -37,7 +37,7 @@ public class InitGame : MonoBehaviour {
         NativeSocialShareManager.Instance = g.GetComponent<NativeSocialShareManager>();
         dm.addData ("Scale2D", null);
         dm.addData ("WinLevelReward", null);
-        dm.addData ("SelectLevelData", null); //保存已经解锁了的最后关卡
+        dm.addData ("levelData", null); //保存已经解锁了的最后关卡
         GameBaseStatus.Init ();
         GravityManager.Init ();
         AudioManager.Init (g);

@@ -168,6 +168,7 @@ public class PlayerController : MonoBehaviour
 
         if (collider.tag == "Enemy")
         {
+            GameStatus.Instance.SetPlayerStatus(PlayerStatus.DEATH);
         }else if (collider.tag == "Over")
         {
             GameStatus.Instance.SavePlayerPosition();
@@ -231,7 +232,13 @@ public class PlayerController : MonoBehaviour
             GameStatus.Instance.SetIsOver(true);
         } else if (collider.tag == "ReliveTarget")
         {
-
+            // The checkpoint becomes the respawn target, and its position the saved relive point.
+            GameStatus.Instance.target = collider.transform;
+            string key = GameStatus.Instance.GetSaveStartKey() + level;
+            EncryptionManager.SetDouble(key + "RelivePx", collider.transform.position.x);
+            EncryptionManager.SetDouble(key + "RelivePy", collider.transform.position.y);
+            EncryptionManager.SetDouble(key + "RelivePz", collider.transform.position.z);
+            EncryptionManager.Save();
         }
 
     }

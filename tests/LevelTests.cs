@@ -1,0 +1,163 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class LevelTests
+{
+    static PlayerController player;
+
+    /// <summary>Starts the game, then level n the way the level list does; the host builds the
+    /// level scene that was loaded.</summary>
+    static string Enter(int n, string folder = null)
+    {
+        folder = Host.Boot(RuntimePlatform.LinuxPlayer, folder);
+        return Load(n, folder);
+    }
+
+    static string Load(int n, string folder)
+    {
+        GameStatus.Instance.StartGame(n);
+        Assert.Equal("LevelScene" + n, SceneManager.GetActiveScene().name);
+        player = Scenes.LevelScene();
+        PlayerLoop.Run(0.1f);
+        return folder;
+    }
+
+    static void Touch(string name)
+    {
+        player.SendMessage("OnTriggerEnter2D", GameObject.Find(name).GetComponent<Collider2D>());
+    }
+
+    [Fact]
+    public void LevelListUnlocksALevelOnlyAfterThePreviousIsFinished()
+    {
+        Enter(1);
+        Touch("Over");
+        Assert.Equal(1, EncryptionManager.GetInt("difficulty_+0level_1"));
+
+        new GameObject("Continue").AddComponent<ContinueGame>().PushLevelList(0);
+        PlayerLoop.Step(0.02f);
+        var cells = Host.Screen("SelectLevel2").transform.Find("Content").Cast<Transform>().Select(t => t.GetComponent<LevelListCell>()).ToList();
+        Assert.Equal(5, cells.Count);
+        Assert.Null(cells[1].GetComponent<UnityEngine.UI.Image>().material);
+        Assert.NotNull(cells[2].GetComponent<UnityEngine.UI.Image>().material);
+        cells[2].OnClick();
+        Assert.Equal("需要完成关卡2", Host.Screen("Hint").GetComponent<UIHint>().text.text);
+        cells[1].OnClick();
+        Assert.Equal("LevelScene2", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, GameStatus.Instance.gameStatusData.GetNumberValue("level"));
+    }
+
+    [Fact]
+    public void PlayerWalksJumpsTwiceSprintsAndFalls()
+    {
+        Enter(1);
+        var body = player.GetComponent<Rigidbody2D>();
+        player.joystick.Horizontal = 0.5f;
+        PlayerLoop.Run(0.5f);
+        Assert.Equal(0.09f, body.velocity.x, 4);
+        player.joystick.Horizontal = -0.5f;
+        PlayerLoop.Run(0.1f);
+        Assert.False(player.lookingRight);
+        Assert.True(body.velocity.x < 0);
+
+        player.Jump();
+        player.Jump();
+        player.Jump();
+        Assert.Equal(2 * player.jumpForce, body.force.y);
+        player.SendMessage("OnCollisionEnter2D", new Collision2D());
+        player.Jump();
+        Assert.Equal(3 * player.jumpForce, body.force.y);
+
+        player.Sprint();
+        Assert.Equal(RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation, body.constraints);
+        PlayerLoop.Run(0.4f);
+        Assert.Equal(RigidbodyConstraints2D.FreezeRotation, body.constraints);
+
+        player.Fall();
+        Assert.Equal(3 * player.jumpForce, body.force.y);
+        player.transform.position = new Vector3(15, 5, 0);
+        PlayerLoop.Step(0.02f);
+        player.Fall();
+        Assert.Equal(2 * player.jumpForce, body.force.y);
+        Assert.Equal(0.5f, GameObject.Find("Progress").GetComponent<GameProgress>().slider.value, 3);
+    }
+
+    [Fact]
+    public void AnEnemyKillsThePlayerAndEnterRevivesAtTheCheckpoint()
+    {
+        Enter(1);
+        Touch("Checkpoint");
+        Touch("Enemy");
+        Assert.False(player.gameObject.activeSelf);
+        Assert.Equal(1, EncryptionManager.GetInt("difficulty_+0level_0DieNum"));
+        Assert.Equal(10, EncryptionManager.GetDouble("difficulty_+0level_0RelivePx"));
+        Assert.Null(Host.Screen("OverLayer"));
+        PlayerLoop.Run(1f);
+        Assert.NotNull(Host.Screen("OverLayer"));
+
+        Host.Press(KeyCode.Return);
+        Assert.Null(Host.Screen("OverLayer"));
+        Assert.True(player.gameObject.activeSelf);
+        Assert.Equal(new Vector3(10, 0, 0), player.transform.position);
+        Assert.Equal("1", EncryptionManager.GetString("PlayerInputEnterHint"));
+    }
+
+    [Fact]
+    public void ReenteringALevelRestoresThePositionAndADeadState()
+    {
+        string folder = Enter(1);
+        player.transform.position = new Vector3(7, 0, 0);
+        Touch("Enemy");
+        PlayerLoop.Run(1f);
+        Load(1, folder);
+        Assert.Equal(new Vector3(7, 0, 0), player.transform.position);
+        Assert.False(player.gameObject.activeSelf);
+        Assert.Equal(0, GameStatus.Instance.GetPlayerStatus());
+    }
+
+    [Fact]
+    public void FinishingLevelsFourAndFiveUnlockTheFriendAndTheSecondStart()
+    {
+        string folder = Enter(4);
+        player.Explore();
+        Assert.Equal("需要完成关卡4", Host.Screen("Hint").GetComponent<UIHint>().text.text);
+        Touch("Over");
+        Assert.True(GameStatus.Instance.IsFindFriends());
+        PlayerLoop.Run(0.6f);
+        Assert.NotNull(Host.Screen("OverLayerEx2"));
+
+        Load(5, folder);
+        Assert.NotNull(player.flyFriend);
+        Touch("Over");
+        Assert.Equal("1", EncryptionManager.GetString("StartScene2"));
+        Assert.True(GameStatus.Instance.IsStartScene2());
+    }
+
+    [Fact]
+    public void ContinueDifficultyAndReplay()
+    {
+        Enter(2);
+        var continueGame = new GameObject("Continue").AddComponent<ContinueGame>();
+        continueGame.StartGame();
+        Assert.Equal("LevelScene3", SceneManager.GetActiveScene().name);
+        player = Scenes.LevelScene();
+        PlayerLoop.Run(0.1f);
+        Touch("Enemy");
+
+        continueGame = new GameObject("Continue").AddComponent<ContinueGame>();
+        continueGame.RePlayer();
+        Host.Screen("SelectHint").GetComponent<UISelectHint>().OnSure();
+        Assert.Equal(0, EncryptionManager.GetInt("difficulty_+0level_2DieNum"));
+        Assert.Equal(1, EncryptionManager.GetInt("difficulty_+0level_2RePlayerNum"));
+        Assert.True(player.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, player.transform.position);
+
+        continueGame.SetGameLevel(2);
+        Assert.Equal("LevelScene1", SceneManager.GetActiveScene().name);
+        Assert.Equal(2, EncryptionManager.GetInt("GameLevel"));
+        Assert.Equal("difficulty_+2level_", GameStatus.Instance.GetSaveStartKey());
+    }
+}
