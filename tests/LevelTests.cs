@@ -160,4 +160,57 @@ public class LevelTests
         Assert.Equal(2, EncryptionManager.GetInt("GameLevel"));
         Assert.Equal("difficulty_+2level_", GameStatus.Instance.GetSaveStartKey());
     }
+
+    [Fact]
+    public void TheFlyFriendGoesToTheFarthestTrapInRangeAndComesBack()
+    {
+        string folder = Host.Boot();
+        EncryptionManager.SetString("FindFriends", "1");
+        EncryptionManager.Save();
+        Enter(1, folder);
+        FlyFriend fly = player.flyFriend;
+        var traps = new[] { 3f, 8f }.Select(x =>
+        {
+            var trap = new GameObject("Trap" + x) { tag = "TriggerEnemy" }.AddComponent<RotationLand>();
+            trap.target = trap.transform;
+            trap.time = 1;
+            trap.transform.position = new Vector3(x, 0, 0);
+            fly.OnTriggerEnter2D(trap.gameObject.AddComponent<BoxCollider2D>());
+            return trap;
+        }).ToList();
+
+        player.Explore();
+        Assert.Same(traps[1].transform, fly.follow.target);
+        PlayerLoop.Run(1.5f);
+        Assert.Equal(8, fly.transform.position.x, 1);
+        traps[1].SendMessage("OnTriggerEnter2D", fly.GetComponent<Collider2D>());
+        PlayerLoop.Step(0.02f);
+        Assert.Same(player.flyTarget, fly.follow.target);
+        PlayerLoop.Run(2f);
+        Assert.Equal(player.flyTarget.position, fly.transform.position);
+    }
+
+    [Fact]
+    public void LevelMapCentresOnTheNowLevelAndFreeReliveHidesAfterTwentyDeaths()
+    {
+        Host.Boot(RuntimePlatform.Android);
+        var map = new GameObject("Map").transform;
+        for (int i = 1; i <= 3; i++) Scenes.Add<LevelStatus>(Scenes.Child(map.gameObject, "L" + i, i * 4, 1)).num = i.ToString();
+        var camera = new GameObject("MapCamera");
+        camera.SetActive(false);
+        Scenes.Add<TouchMoveCamera2D>(camera);
+        Scenes.Add<GoToLevel>(camera).target = map;
+        camera.SetActive(true);
+        PlayerLoop.Step(0.02f);
+        DataManager.Instance.getData("levelData").SetStringValue("NowLevel", "2");
+        Assert.Equal(new Vector3(8, 1, 0), camera.transform.position);
+
+        GameStatus.Instance.SetPlayerDieNum(20);
+        var button = new GameObject("FreeRelive");
+        Scenes.Add<FreeReliveHide>(button);
+        PlayerLoop.Step(0.02f);
+        Assert.False(button.activeSelf);
+        ADManager.Instance.RemoveAds();
+        Assert.True(button.activeSelf);
+    }
 }

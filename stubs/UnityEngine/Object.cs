@@ -280,6 +280,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             var c = (Component)Activator.CreateInstance(type, true);
+            InitSerialized(c);
             Attach(c);
             if (c is Behaviour b && activeInHierarchy)
             {
@@ -288,6 +289,17 @@ namespace UnityEngine
                 PlayerLoop.Call(b, "OnEnable");
             }
             return c;
+        }
+
+        /// <summary>Unity's serializer gives public lists and arrays an empty value.</summary>
+        internal static void InitSerialized(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.GetValue(c) != null || f.IsInitOnly) continue;
+                if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
         }
 
         public T GetComponent<T>()

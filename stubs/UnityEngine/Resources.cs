@@ -71,7 +71,11 @@ namespace UnityEngine
             {
                 Type type = FindType((string)entry.Key);
                 Component component = type == typeof(RectTransform) ? go.transform : (Component)Activator.CreateInstance(type, true);
-                if (component != go.transform) go.Attach(component);
+                if (component != go.transform)
+                {
+                    GameObject.InitSerialized(component);
+                    go.Attach(component);
+                }
                 foreach (var field in (entry.Value as Dictionary<object, object>) ?? new Dictionary<object, object>())
                 {
                     FieldInfo f = type.GetField((string)field.Key, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
