@@ -53,7 +53,8 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
         protected bool loaded;
-        public int shown;
+        /// <summary>Every ad shown, by kind.</summary>
+        public static readonly List<string> shown = new List<string>();
 
         protected void Load()
         {
@@ -70,7 +71,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
-            shown++;
+            shown.Add(GetType().Name);
             PlayerLoop.NextFrame(() =>
             {
                 OnAdOpening?.Invoke(this, EventArgs.Empty);

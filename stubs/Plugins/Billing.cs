@@ -1,5 +1,6 @@
 // Stand-in for the app store's billing service behind IAPManager. Every purchase and restore
-// answers unpaid on the next frame; only a test's own call to ApproveForTest makes it answer paid.
+// answers unpaid on the next frame; only a test's own call to ApproveForTest makes it answer paid,
+// once, for that product.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +10,6 @@ namespace Billing
     public static class Store
     {
         static readonly HashSet<string> approved = new HashSet<string>();
-        static readonly HashSet<string> owned = new HashSet<string>();
         public static bool initialized;
 
         public static void Initialize() { initialized = true; }
@@ -20,14 +20,14 @@ namespace Billing
         public static void Purchase(string productId, Action<bool> result)
         {
             bool paid = approved.Remove(productId);
-            if (paid) owned.Add(productId);
             PlayerLoop.NextFrame(() => result(paid));
         }
 
-        /// <summary>Answers the products this store has been paid for.</summary>
+        /// <summary>Answers the products that the store has been paid for.</summary>
         public static void Restore(Action<IEnumerable<string>> result)
         {
-            var products = new List<string>(owned);
+            var products = new List<string>(approved);
+            approved.Clear();
             PlayerLoop.NextFrame(() => result(products));
         }
     }
