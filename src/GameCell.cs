@@ -103,7 +103,7 @@ public class GameCell : MonoBehaviour
         {
             // On completion, only the amount that filled the tile is credited: num minus the
             // overshoot past maxLevel.
-            GameStatus.Instance.gameStatusData.SetNumberValue("jinBiEx", jinBiEx + (num - (maxLevel - level)));
+            GameStatus.Instance.gameStatusData.SetNumberValue("jinBiEx", jinBiEx + (num - (level - maxLevel)));
             Over();
         }
         else

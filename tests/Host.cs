@@ -20,6 +20,7 @@ static class Host
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", saveFolder);
         PlayerLoop.Reset();
         Application.platform = platform;
+        BuglyManager.instance = null;
         typeof(InitGame).GetField("isInit", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         (scene ?? Scenes.Base)();
         PlayerLoop.Step(0.02f);
@@ -37,5 +38,17 @@ static class Host
     {
         Transform t = GameObjManager.Instance.uiRoot.Cast<Transform>().LastOrDefault(c => c.name == name);
         return t == null ? null : t.gameObject;
+    }
+
+    /// <summary>Counts the active objects with that name, renaming each one found.</summary>
+    public static int CountNamed(string name)
+    {
+        int n = 0;
+        while (GameObject.Find(name) is GameObject g)
+        {
+            g.name = "counted";
+            n++;
+        }
+        return n;
     }
 }

@@ -101,18 +101,6 @@ public class TrapTests
 
         var ball = Build<BallAttack>(b => { b.target = b.transform; b.path = "Prefabs/Water"; b.time = 0.5f; });
         PlayerLoop.Run(1.01f);
-        Assert.Equal(2, CountActive("Water"));
-    }
-
-    /// <summary>Counts the active objects with that name, renaming each one found.</summary>
-    static int CountActive(string name)
-    {
-        int n = 0;
-        while (GameObject.Find(name) is GameObject g && n < 10)
-        {
-            g.name = "counted";
-            n++;
-        }
-        return n;
+        Assert.Equal(2, Host.CountNamed("Water"));
     }
 }

@@ -188,6 +188,12 @@ namespace UnityEngine
         {
         }
 
+        /// <summary>A RectTransform among the types makes a UI object.</summary>
+        public GameObject(string name, params Type[] components) : this(name, false, components.Contains(typeof(RectTransform)))
+        {
+            foreach (var type in components.Where(t => t != typeof(RectTransform))) AddComponent(type);
+        }
+
         internal GameObject(string name, bool asset, bool rect)
         {
             this.name = name;
