@@ -41,8 +41,6 @@ class Program
 
         Press(KeyCode.Escape);
         Console.WriteLine("Escape with no screen open pushed MainMenu: " + (GameObjManager.Instance.uiRoot.Find("MainMenu") != null));
-        Press(KeyCode.Escape);
-        Console.WriteLine("Escape again closed it: " + (GameObjManager.Instance.uiRoot.Find("MainMenu") == null));
 
         PlayerLoop.Quit();
 
