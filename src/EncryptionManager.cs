@@ -33,7 +33,8 @@ public static class EncryptionManager
             {
                 using (var aes = Aes.Create())
                 {
-                    byte[] data = aes.CreateDecryptor(key, iv).TransformFinalBlock(File.ReadAllBytes(SavePath), 0, (int)new FileInfo(SavePath).Length);
+                    byte[] file = File.ReadAllBytes(SavePath);
+                    byte[] data = aes.CreateDecryptor(key, iv).TransformFinalBlock(file, 0, file.Length);
                     values = JsonSerializer.Deserialize<Dictionary<string, string>>(data);
                 }
             }

@@ -95,10 +95,16 @@ public class WaterTests
         Assert.Equal(30, ring.eulerAngles.z, 3);
         Assert.Equal(new Vector3(-1, -3, 2), GameStatus.Instance.pinList.First(p => p.name == "Pin1").position);
         Assert.Equal(45, GameStatus.Instance.pinList.First(p => p.name == "Pin2").eulerAngles.y, 3);
+
+        // Quitting saves too.
+        menu.boxListGenerate.objList[0].transform.position = new Vector3(-2, 1, 1);
+        PlayerLoop.Quit();
+        Start(folder);
+        Assert.Equal(new Vector3(-2, 1, 1), menu.boxListGenerate.objList[0].transform.position);
     }
 
     [Fact]
-    public void ReplayResetsTimeAndRingsOnlyOnConfirm()
+    public void ReplayResetsTimeAndRingsOnlyOnConfirmAndTheRingsTakeNewColours()
     {
         Start();
         var ring = menu.boxListGenerate.objList[0].transform;
@@ -115,6 +121,10 @@ public class WaterTests
         Host.Screen("SelectHint").GetComponent<UISelectHint>().OnSure();
         Assert.Equal(0, GameStatus.Instance.gameStatusData.GetNumberValue("playTime"));
         Assert.Equal(start, ring.position);
+
+        Color color = ring.GetComponent<SpriteRenderer>().color;
+        GameObject.Find("ReSetColor").GetComponent<ReSetColor>().Reset();
+        Assert.NotEqual(color, ring.GetComponent<SpriteRenderer>().color);
     }
 
     [Fact]
