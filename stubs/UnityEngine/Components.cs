@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        public readonly Dictionary<int, float> floats = new Dictionary<int, float>();
+        readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         public void SetFloat(int id, float value) { floats[id] = value; }
     }
 
@@ -132,8 +132,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public int playCount;
-        public bool Play() { playCount++; return true; }
+        public bool Play() { return true; }
     }
 
     public class AudioSource : Behaviour
@@ -223,7 +222,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public Vector2 relativeVelocity;
-        public Collider2D collider;
     }
 
     public class Joint2D : Behaviour { }

@@ -13,7 +13,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum KeyCode { None, Return, Escape, K, UpArrow, DownArrow, J, Space }
+    public enum KeyCode { None, Return, Escape, K, UpArrow, DownArrow }
 
     public struct Touch
     {
