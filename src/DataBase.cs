@@ -54,63 +54,59 @@ public class DataBase
         initBind = lastInit;
     }
 
+    private void Set<T>(Dictionary<string, T> dic, string key, T value)
+    {
+        dic[key] = value;
+        Change(key, value);
+    }
+
     public void SetNumberValue(string key, double value)
     {
-        numberDic[key] = value;
-        Change(key, value);
+        Set(numberDic, key, value);
     }
 
     public double GetNumberValue(string key)
     {
-        double value;
-        return numberDic.TryGetValue(key, out value) ? value : 0;
+        return numberDic.GetValueOrDefault(key);
     }
 
     public void SetStringValue(string key, string value)
     {
-        stringDic[key] = value;
-        Change(key, value);
+        Set(stringDic, key, value);
     }
 
     public string GetStringValue(string key)
     {
-        string value;
-        return stringDic.TryGetValue(key, out value) ? value : null;
+        return stringDic.GetValueOrDefault(key);
     }
 
     public void SetVectorValue(string key, Vector3 value)
     {
-        vectorDic[key] = value;
-        Change(key, value);
+        Set(vectorDic, key, value);
     }
 
     public Vector3 GetVectorValue(string key)
     {
-        Vector3 value;
-        return vectorDic.TryGetValue(key, out value) ? value : Vector3.zero;
+        return vectorDic.GetValueOrDefault(key);
     }
 
     public void SetObjectValue(string key, object value)
     {
-        objectDic[key] = value;
-        Change(key, value);
+        Set(objectDic, key, value);
     }
 
     public object GetObjectValue(string key)
     {
-        object value;
-        return objectDic.TryGetValue(key, out value) ? value : null;
+        return objectDic.GetValueOrDefault(key);
     }
 
     public void SetDataValue(string key, DataBase value)
     {
-        dataDic[key] = value;
-        Change(key, value);
+        Set(dataDic, key, value);
     }
 
     public DataBase GetDataValue(string key)
     {
-        DataBase value;
-        return dataDic.TryGetValue(key, out value) ? value : null;
+        return dataDic.GetValueOrDefault(key);
     }
 }

@@ -30,8 +30,7 @@ public class DataManager
 
     public DataBase getData(string name)
     {
-        DataBase data;
-        return dataDic.TryGetValue(name, out data) ? data : null;
+        return dataDic.GetValueOrDefault(name);
     }
 
     /// <summary>

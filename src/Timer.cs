@@ -31,9 +31,9 @@ public class Timer : MonoBehaviour
     {
         nowTime += Time.deltaTime;
         // Actions added while these run wait for a later Update.
-        var due = delayList.FindAll(d => d.Key <= nowTime + 0.0001f).OrderBy(d => d.Key).ToList();
-        delayList.RemoveAll(d => d.Key <= nowTime + 0.0001f);
-        foreach (var item in due)
+        var due = delayList.ToLookup(d => d.Key <= nowTime + 0.0001f);
+        delayList = due[false].ToList();
+        foreach (var item in due[true].OrderBy(d => d.Key))
         {
             item.Value();
         }

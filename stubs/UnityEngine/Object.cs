@@ -61,15 +61,6 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent = null) where T : Object
-        {
-            T copy = Instantiate(original, parent, false);
-            Transform t = copy as Transform ?? (copy as GameObject)?.transform ?? (copy as Component).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
             var copy = new GameObject(source.name, false, source.transform is RectTransform);
