@@ -86,6 +86,11 @@ public class GameStatus
 
     public Transform player;
 
+    /// <summary>
+    /// The save key of the level the player was started in.
+    /// </summary>
+    public string playerKey;
+
     public Transform startTarget;
 
     public bool isRelive;
@@ -225,14 +230,13 @@ public class GameStatus
     /// </summary>
     public void SavePlayerPosition()
     {
-        // In a level scene the player's position is saved under the level's key, where
-        // PlayerController.Start reads it back.
+        // In a level scene the player's position is saved under the key its level was started
+        // with, where PlayerController.Start reads it back.
         if (player != null)
         {
-            string key = GetSaveStartKey() + gameStatusData.GetNumberValue("level").ToString("f0");
-            EncryptionManager.SetDouble(key + "PlayerPx", player.position.x);
-            EncryptionManager.SetDouble(key + "PlayerPy", player.position.y);
-            EncryptionManager.SetDouble(key + "PlayerPz", player.position.z);
+            EncryptionManager.SetDouble(playerKey + "PlayerPx", player.position.x);
+            EncryptionManager.SetDouble(playerKey + "PlayerPy", player.position.y);
+            EncryptionManager.SetDouble(playerKey + "PlayerPz", player.position.z);
             EncryptionManager.Save();
         }
         string name = GameBaseStatus.Instance.GetRunSceneName() + nowLevel;
@@ -271,6 +275,23 @@ public class GameStatus
             EncryptionManager.SetString("isSave", "1");
             EncryptionManager.Save();
         }
+    }
+
+    /// <summary>
+    /// Tells the level map ("levelData") the last unlocked level, from the unlock keys as
+    /// LevelListCell reads them.
+    /// </summary>
+    public void SetNowLevel()
+    {
+        int last = 1;
+        for (int i = 2; i <= maxLevel; i++)
+        {
+            if (EncryptionManager.GetInt(GetSaveStartKey() + (i - 1), 0) == 1)
+            {
+                last = i;
+            }
+        }
+        DataManager.Instance.getData("levelData").SetStringValue("NowLevel", last.ToString());
     }
 
     public void SetLeaderboard()

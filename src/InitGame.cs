@@ -42,6 +42,7 @@ public class InitGame : MonoBehaviour {
         GravityManager.Init ();
         AudioManager.Init (g);
         GameStatus.Init ();
+        GameStatus.Instance.SetNowLevel ();
         VibrateManager.Init ();
 
         // Needs GameStatus and the WinLevelReward data registered above. Every level whose reward

@@ -70,6 +70,7 @@ public class PlayerController : MonoBehaviour
         GameStatus.Instance.gameStatusData.Bind(ChangeStatus);
         audioManager = AudioManager.Instance.GetDefaultAudioStatusBase(MusicEnum.die.ToString());
         GameStatus.Instance.player = this.transform;
+        GameStatus.Instance.playerKey = key;
         // 1 is written below after the first entry, so above 0.9 means a saved position exists for
         // this level.
         if (EncryptionManager.GetDouble(key + "isNew") > 0.9)
@@ -177,6 +178,7 @@ public class PlayerController : MonoBehaviour
             double level = GameStatus.Instance.gameStatusData.GetNumberValue("level") + 1;
             EncryptionManager.SetInt(GameStatus.Instance.GetSaveStartKey()+(int)level, 1);
             EncryptionManager.Save();
+            GameStatus.Instance.SetNowLevel();
 
             var t = 0.5f;
 

@@ -15,6 +15,11 @@ public class StartScreenMenu : MonoBehaviour
     /// level is fetched.
     /// </summary>
     GameObject pin;
+
+    /// <summary>
+    /// The level shown, which a level button's nowLevel must not replace before it is saved.
+    /// </summary>
+    int level;
     void Awake()
     {
         // Runs in Awake so the level object and water totals exist before any Start method reads
@@ -35,6 +40,7 @@ public class StartScreenMenu : MonoBehaviour
         GameStatus.Instance.gameStatusData.SetNumberValue("waterHuanNumMax", EncryptionManager.GetDouble(GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + "waterHuanNumMax", 0));
         GameStatus.Instance.startScreenMenu = this;
         pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        level = GameStatus.Instance.nowLevel;
         // The level prefab must carry a SimpleData component, because its num sets the water
         // capacity.
         boxListGenerate.num = pin.GetComponent<SimpleData>().num;
@@ -65,6 +71,7 @@ public class StartScreenMenu : MonoBehaviour
         // prefix.
         GameObjManager.Instance.RecycleObj(pin);
         pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        level = GameStatus.Instance.nowLevel;
         boxListGenerate.num = pin.GetComponent<SimpleData>().num;
         GameStatus.Instance.waterMax = boxListGenerate.num;
         GameStatus.Instance.WaterNum = 0;
@@ -89,6 +96,7 @@ public class StartScreenMenu : MonoBehaviour
         GameStatus.Instance.gameStatusData.SetNumberValue("waterHuanNumMax", EncryptionManager.GetDouble(GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + "waterHuanNumMax", 0));
         GameObjManager.Instance.RecycleObj(pin);
         pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        level = GameStatus.Instance.nowLevel;
         boxListGenerate.num = pin.GetComponent<SimpleData>().num;
         GameStatus.Instance.waterMax = boxListGenerate.num;
         GameStatus.Instance.WaterNum = 0;
@@ -114,11 +122,17 @@ public class StartScreenMenu : MonoBehaviour
         }
     }
     /// <summary>
-    /// Saves progress for the current level when the scene is torn down.
+    /// Saves progress for the level shown when the scene is torn down.
     /// </summary>
     void OnDestroy()
     {
         //保存关卡游戏积分
+        int chosen = GameStatus.Instance.nowLevel;
+        GameStatus.Instance.nowLevel = level;
         GameStatus.Instance.SavePlayerPosition();
+        GameStatus.Instance.nowLevel = chosen;
+        // The rings and pins go with the scene, so later saves no longer write them.
+        boxListGenerate.objList.Clear();
+        GameStatus.Instance.pinList.Clear();
     }
 }

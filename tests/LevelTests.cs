@@ -33,11 +33,14 @@ public class LevelTests
     [Fact]
     public void LevelListUnlocksALevelOnlyAfterThePreviousIsFinished()
     {
-        Enter(1);
+        string folder = Enter(1);
         Touch("Over");
         Assert.Equal(1, EncryptionManager.GetInt("difficulty_+0level_1"));
+        Assert.Equal("2", DataManager.Instance.getData("levelData").GetStringValue("NowLevel"));
 
-        new GameObject("Continue").AddComponent<ContinueGame>().PushLevelList(0);
+        PlayerLoop.Run(0.6f);
+        Host.Screen("OverLayerEx2").GetComponent<ContinueGame>().ReStartGame();
+        Host.Screen("SelectGameLevel").GetComponent<ContinueGame>().PushLevelList(0);
         PlayerLoop.Step(0.02f);
         var cells = Host.Screen("SelectLevel2").transform.Find("Content").Cast<Transform>().Select(t => t.GetComponent<LevelListCell>()).ToList();
         Assert.Equal(5, cells.Count);
@@ -48,6 +51,12 @@ public class LevelTests
         cells[1].OnClick();
         Assert.Equal("LevelScene2", SceneManager.GetActiveScene().name);
         Assert.Equal(1, GameStatus.Instance.gameStatusData.GetNumberValue("level"));
+        Assert.Null(Host.Screen("SelectLevel2"));
+        Assert.Null(Host.Screen("SelectGameLevel"));
+        Assert.Null(Host.Screen("OverLayerEx2"));
+
+        Host.Boot(RuntimePlatform.LinuxPlayer, folder);
+        Assert.Equal("2", DataManager.Instance.getData("levelData").GetStringValue("NowLevel"));
     }
 
     [Fact]
@@ -108,11 +117,13 @@ public class LevelTests
     [Fact]
     public void ReenteringALevelRestoresThePositionAndADeadState()
     {
-        string folder = Enter(1);
+        string folder = Enter(2);
         player.transform.position = new Vector3(7, 0, 0);
         Touch("Enemy");
         PlayerLoop.Run(1f);
         Load(1, folder);
+        player.transform.position = new Vector3(3, 0, 0);
+        Load(2, folder);
         Assert.Equal(new Vector3(7, 0, 0), player.transform.position);
         Assert.False(player.gameObject.activeSelf);
         Assert.Equal(0, GameStatus.Instance.GetPlayerStatus());
@@ -140,22 +151,27 @@ public class LevelTests
     public void ContinueDifficultyAndReplay()
     {
         Enter(2);
-        var continueGame = new GameObject("Continue").AddComponent<ContinueGame>();
-        continueGame.StartGame();
+        Touch("Over");
+        PlayerLoop.Run(0.6f);
+        Host.Screen("OverLayerEx2").GetComponent<ContinueGame>().StartGame();
         Assert.Equal("LevelScene3", SceneManager.GetActiveScene().name);
         player = Scenes.LevelScene();
         PlayerLoop.Run(0.1f);
         Touch("Enemy");
+        PlayerLoop.Run(1f);
 
-        continueGame = new GameObject("Continue").AddComponent<ContinueGame>();
-        continueGame.RePlayer();
+        Host.Screen("OverLayer").GetComponent<ContinueGame>().RePlayer();
         Host.Screen("SelectHint").GetComponent<UISelectHint>().OnSure();
+        Assert.Null(Host.Screen("OverLayer"));
         Assert.Equal(0, EncryptionManager.GetInt("difficulty_+0level_2DieNum"));
         Assert.Equal(1, EncryptionManager.GetInt("difficulty_+0level_2RePlayerNum"));
         Assert.True(player.gameObject.activeSelf);
         Assert.Equal(Vector3.zero, player.transform.position);
 
-        continueGame.SetGameLevel(2);
+        Touch("Over");
+        PlayerLoop.Run(0.6f);
+        Host.Screen("OverLayerEx2").GetComponent<ContinueGame>().ReStartGame();
+        Host.Screen("SelectGameLevel").GetComponent<ContinueGame>().SetGameLevel(2);
         Assert.Equal("LevelScene1", SceneManager.GetActiveScene().name);
         Assert.Equal(2, EncryptionManager.GetInt("GameLevel"));
         Assert.Equal("difficulty_+2level_", GameStatus.Instance.GetSaveStartKey());
@@ -206,9 +222,12 @@ public class LevelTests
         Assert.Equal(new Vector3(8, 1, 0), camera.transform.position);
 
         GameStatus.Instance.SetPlayerDieNum(20);
-        var button = new GameObject("FreeRelive");
-        Scenes.Add<FreeReliveHide>(button);
-        PlayerLoop.Step(0.02f);
+        GameStatus.Instance.StartGame(1);
+        player = Scenes.LevelScene();
+        PlayerLoop.Run(0.1f);
+        Touch("Enemy");
+        PlayerLoop.Run(1f);
+        var button = Host.Screen("OverLayer").transform.Find("FreeRelive").gameObject;
         Assert.False(button.activeSelf);
         ADManager.Instance.RemoveAds();
         Assert.True(button.activeSelf);

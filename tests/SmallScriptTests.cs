@@ -47,8 +47,7 @@ public class SmallScriptTests
         show.SendMessage("OnBecameInvisible");
         Assert.False(hidden.activeSelf);
 
-        var layer = UIController.Instance.Push("GetJinBi").AddComponent<GetJinBiLayer>();
-        layer.text = layer.gameObject.AddComponent<Text>();
+        var layer = UIController.Instance.Push("GetJinBi").GetComponent<GetJinBiLayer>();
         layer.Init(1500);
         Assert.Equal("2K", layer.text.text);
         layer.Get();

@@ -67,14 +67,26 @@ public class WaterTests
         LandAllRings();
         Assert.Equal("1", EncryptionManager.GetString("StartWaterScene1IsOver"));
         Assert.Equal(3, EncryptionManager.GetDouble("StartWaterScene1waterHuanNumMax"));
+        menu.boxListGenerate.objList[0].transform.position = new Vector3(5, 5, 5);
 
-        // The level button loads the start scene again, which holds its objects anew.
-        GameObject.Find("LevelList").transform.GetChild(0).SendMessage("OnClick");
+        // The level button loads the start scene again, which holds its objects anew; the level
+        // shown is saved as itself.
+        GameObject.Find("LevelList").transform.GetChild(3).SendMessage("OnClick");
         menu = Scenes.StartWaterScene();
         PlayerLoop.Run(0.1f);
+        Assert.Equal(5, EncryptionManager.GetDouble("StartWaterScene1huanObj0Px"));
+        Assert.Equal(4, menu.boxListGenerate.objList[0].transform.position.y);
         var buttons = GameObject.Find("LevelList").transform.Cast<Transform>().Select(t => t.GetComponent<SimpleLevelButton>()).ToArray();
         Assert.Equal("Textures/level_done", buttons[0].image.sprite.name);
         Assert.Equal("Textures/level", buttons[1].image.sprite.name);
+
+        // Once the water scene is left, a platformer level's saves no longer write its rings.
+        GameStatus.Instance.StartGame(2);
+        Scenes.LevelScene();
+        PlayerLoop.Run(0.1f);
+        EncryptionManager.SetDouble("LevelScene24huanObj0Px", 99);
+        PlayerLoop.Pause(true);
+        Assert.Equal(99, EncryptionManager.GetDouble("LevelScene24huanObj0Px", 99));
     }
 
     [Fact]

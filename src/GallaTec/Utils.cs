@@ -74,8 +74,12 @@ namespace GallaTec
             return value;
         }
 
+        /// <summary>
+        /// Closes every open screen, since the UI root outlives the scene, then loads name.
+        /// </summary>
         public static void GoToScene(string name, bool force = false)
         {
+            while (UIController.Instance.PopTop()) { }
             GameBaseStatus.Instance.SetRunSceneName(name);
             SceneManager.LoadScene(name);
         }
