@@ -177,7 +177,9 @@ public class GardenTests
     [Fact]
     public void BackgroundShowsThePhotoNamedInPhotoNameAndTheOriginalForNone()
     {
+        UnityEngine.Screen.width = 2560;
         Host.Boot();
+        UnityEngine.Screen.width = 1280;
         string photo = Path.Combine(Application.persistentDataPath, "photo.png");
         File.WriteAllBytes(photo, new Texture2D(200, 100).EncodeToPNG());
         var g = new GameObject("Bg");
@@ -190,7 +192,7 @@ public class GardenTests
         Status.SetStringValue("PhotoName", photo);
         PlayerLoop.Step(0.02f);
         Assert.Equal(200, g.GetComponent<SpriteRenderer>().sprite.texture.width);
-        Assert.Equal(10, g.transform.localScale.y, 3);
+        Assert.Equal(17.78, g.transform.localScale.y, 2);
         Status.SetStringValue("PhotoName", "");
         Assert.Same(original, g.GetComponent<SpriteRenderer>().sprite);
     }

@@ -1,8 +1,10 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Billing;
 using GoogleMobileAds.Api;
 using MoreMountains.NiceVibrations;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -23,6 +25,11 @@ public class ShopTests
     {
         Host.Boot(RuntimePlatform.Android);
         Assert.Equal("ca-app-pub-3940256099942544~3347511713", MobileAds.appId);
+        string data = Resources.Load("AD/ADDATA").ToString();
+        foreach (string kind in new[] { "_v", "_i", "_b" })
+        {
+            Assert.Contains(Regex.Match(data, "android" + kind + ": (.*)").Groups[1].Value.Trim(), AdBase.requested);
+        }
         PlayerLoop.Step(0.02f);
         RewardBasedVideoAd.Instance.watchToEnd = true;
         Shop().BuyZuanshi0();
@@ -39,6 +46,17 @@ public class ShopTests
         RewardBasedVideoAd.Instance.watchToEnd = true;
         Assert.Equal(10, Gems());
         Assert.Equal("广告被跳过了", Host.Screen("Hint").GetComponent<UIHint>().text.text);
+
+        // Unity Ads, as with a game id in AD/ADDATA, comes first; a skipped video grants nothing.
+        Advertisement.Initialize("unity-game", "rewardedVideo");
+        Advertisement.result = ShowResult.Skipped;
+        PlayerLoop.Run(0.1f);
+        Shop().BuyZuanshi0();
+        PlayerLoop.Run(0.1f);
+        Advertisement.result = ShowResult.Finished;
+        Advertisement.Initialize(null);
+        Assert.Equal(10, Gems());
+        Assert.Equal(2, Host.CountNamed("Hint"));
     }
 
     [Fact]
@@ -56,7 +74,7 @@ public class ShopTests
         PlayerLoop.Run(0.1f);
         Assert.Equal(1105, Gems());
         Store.ApproveForTest(IAP.Instance.removeId);
-        Shop().Restore();
+        Shop().RemoveId();
         PlayerLoop.Run(0.1f);
         Assert.True(ADManager.Instance.IsRemoveAds());
         int shown = AdBase.shown.Count;
@@ -67,6 +85,12 @@ public class ShopTests
         Host.Boot(RuntimePlatform.Android, folder);
         Assert.True(ADManager.Instance.IsRemoveAds());
         Assert.Equal(1105, Gems());
+
+        // On a new device, restoring answers what was bought.
+        Host.Boot(RuntimePlatform.Android);
+        Shop().Restore();
+        PlayerLoop.Run(0.1f);
+        Assert.True(ADManager.Instance.IsRemoveAds());
     }
 
     [Fact]
@@ -97,14 +121,21 @@ public class ShopTests
         Host.Boot(RuntimePlatform.Android);
         var share = new GameObject("Share").AddComponent<Share>();
         share.logo = new GameObject("Logo");
+        share.screenshotCamera = new GameObject("ShotCamera").AddComponent<Camera>();
+        share.Bounds = new GameObject("Bounds").AddComponent<BoxCollider2D>();
+        share.Bounds.size = new Vector2(30, 12);
         share.ShareGame();
         Assert.True(share.logo.activeSelf);
         PlayerLoop.Step(0.02f);
-        byte[] png = File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "share.png"));
-        Assert.Equal(Texture2D.FromPng(png).width, UnityEngine.Screen.width);
+        var png = Texture2D.FromPng(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "share.png")));
+        Assert.Equal((2048, 819), (png.width, png.height));
         Assert.False(share.logo.activeSelf);
         Assert.Equal("分享成功", Host.Screen("Hint").GetComponentInChildren<Text>().text);
         Assert.Contains("扫描二维码下载应用程序", NativeSocialShareManager.Instance.shared[0]);
+        NativeSocialShareManager.Instance.success = false;
+        share.ShareGame();
+        PlayerLoop.Step(0.02f);
+        Assert.Equal("分享失败了", Host.Screen("Hint").GetComponentInChildren<Text>().text);
 
         Host.Boot(RuntimePlatform.LinuxPlayer);
         new GameObject("Share").AddComponent<Share>().ShareGame(true);

@@ -39,7 +39,7 @@ namespace GameConnect
         private IEnumerator Capture(Rect rect, Action<Texture2D> callback, string path)
         {
             yield return null;
-            Texture2D texture = new Texture2D((int)rect.width, (int)rect.height);
+            Texture2D texture = new Texture2D(Mathf.RoundToInt(rect.width), Mathf.RoundToInt(rect.height));
             texture.ReadPixels(rect, 0, 0);
             texture.Apply();
             File.WriteAllBytes(path, texture.EncodeToPNG());

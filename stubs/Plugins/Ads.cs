@@ -53,11 +53,15 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
         protected bool loaded;
+        public string adUnitId;
         /// <summary>Every ad shown, by kind.</summary>
         public static readonly List<string> shown = new List<string>();
+        /// <summary>The unit id of every ad requested.</summary>
+        public static readonly List<string> requested = new List<string>();
 
         protected void Load()
         {
+            requested.Add(adUnitId);
             PlayerLoop.NextFrame(() =>
             {
                 loaded = true;
@@ -88,7 +92,6 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd : AdBase
     {
-        public readonly string adUnitId;
         public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) { Load(); }
         public void Destroy() { loaded = false; }
@@ -96,7 +99,6 @@ namespace GoogleMobileAds.Api
 
     public class BannerView : AdBase
     {
-        public readonly string adUnitId;
         public bool destroyed;
         public BannerView(string adUnitId, AdSize size, AdPosition position) { this.adUnitId = adUnitId; }
         public void LoadAd(AdRequest request) { Load(); }
@@ -108,7 +110,6 @@ namespace GoogleMobileAds.Api
         public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public string adUnitId;
         /// <summary>Whether the viewer watches to the end; set false to skip.</summary>
         public bool watchToEnd = true;
 
@@ -138,12 +139,15 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static string gameId;
+        /// <summary>How the viewer ends each video; the host chooses it.</summary>
+        public static ShowResult result = ShowResult.Finished;
         static readonly HashSet<string> ready = new HashSet<string>();
 
-        /// <summary>Each placement is ready from the next frame on.</summary>
+        /// <summary>Only the placements given are ready, each from the next frame on.</summary>
         public static void Initialize(string id, params string[] placements)
         {
             gameId = id;
+            ready.Clear();
             foreach (var p in placements) PlayerLoop.NextFrame(() => ready.Add(p));
         }
 
@@ -154,7 +158,7 @@ namespace UnityEngine.Advertisements
             ready.Remove(placement);
             PlayerLoop.NextFrame(() =>
             {
-                options.resultCallback?.Invoke(ShowResult.Finished);
+                options.resultCallback?.Invoke(result);
                 PlayerLoop.NextFrame(() => ready.Add(placement));
             });
         }

@@ -46,12 +46,15 @@ public class NativeSocialShareManager : MonoBehaviour
     public static NativeSocialShareManager Instance { get; set; }
     public readonly List<string> shared = new List<string>();
 
-    /// <summary>The share sheet; it reports the share as done.</summary>
+    /// <summary>What the share sheet reports; the host chooses it.</summary>
+    public bool success = true;
+
+    /// <summary>The share sheet; it reports the outcome the host chose.</summary>
     public void Share(string text, string imagePath, Action<bool, string> callback)
     {
         shared.Add(text + (imagePath == null ? "" : " " + imagePath));
         Debug.Log("Share " + text + " " + imagePath);
-        callback(true, text);
+        callback(success, text);
     }
 }
 

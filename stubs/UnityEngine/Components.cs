@@ -111,7 +111,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public float aspect = 16f / 9f;
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public static Camera main
         {
