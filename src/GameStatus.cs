@@ -278,15 +278,22 @@ public class GameStatus
     }
 
     /// <summary>
-    /// Tells the level map ("levelData") the last unlocked level, from the unlock keys as
-    /// LevelListCell reads them.
+    /// Level 1 is always open. Any other level unlocks when the previous level's key stores 1.
+    /// </summary>
+    public bool IsLevelOpen(int index)
+    {
+        return index == 1 || EncryptionManager.GetInt(GetSaveStartKey() + (index - 1), 0) == 1;
+    }
+
+    /// <summary>
+    /// Tells the level map ("levelData") the last unlocked level.
     /// </summary>
     public void SetNowLevel()
     {
         int last = 1;
         for (int i = 2; i <= maxLevel; i++)
         {
-            if (EncryptionManager.GetInt(GetSaveStartKey() + (i - 1), 0) == 1)
+            if (IsLevelOpen(i))
             {
                 last = i;
             }

@@ -14,8 +14,7 @@ public class LevelListCell : MonoBehaviour
         var image = transform.GetComponent<Image>();
         image.sprite = LoadObjManager.Instance.GetLoadObj<Sprite>("Texture/level_cell_" + index);
         this.index = index;
-        // Level 1 is always open. Any other level unlocks when the previous level's key stores 1.
-        if (index == 1 || EncryptionManager.GetInt(GameStatus.Instance.GetSaveStartKey() + (index - 1), 0) == 1)
+        if (GameStatus.Instance.IsLevelOpen(index))
         {
             isReady = true;
             image.material = null;
