@@ -12,9 +12,10 @@ public class InitGame : MonoBehaviour {
     static bool isSend = false;
     void Awake () {
 
-        // Later scene loads only refresh Scale2D, because the objects from the first run persist
-        // through DontDestroyOnLoad.
+        // Later scene loads only name the scene that is running and refresh Scale2D, because the
+        // objects from the first run persist through DontDestroyOnLoad.
         if (isInit) {
+            GameBaseStatus.Instance.SetRunSceneName (SceneManager.GetActiveScene ().name);
             Scale2D.Update ();
             return;
         }

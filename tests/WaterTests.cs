@@ -80,10 +80,16 @@ public class WaterTests
         Assert.Equal("Textures/level_done", buttons[0].image.sprite.name);
         Assert.Equal("Textures/level", buttons[1].image.sprite.name);
 
-        // Once the water scene is left, a platformer level's saves no longer write its rings.
+        // Leaving for a platformer level saves the rings under the water scene; the level scene
+        // names itself when it is built. Its saves no longer write the rings.
+        menu.boxListGenerate.objList[0].transform.position = new Vector3(0.75f, -2.5f, 0.5f);
         GameStatus.Instance.StartGame(2);
+        Assert.Equal(0.75, EncryptionManager.GetDouble("StartWaterScene4huanObj0Px"));
+        Assert.Equal(-2.5, EncryptionManager.GetDouble("StartWaterScene4huanObj0Py"));
+        Assert.Equal(-1, EncryptionManager.GetDouble("LevelScene24huanObj0Px", -1));
         Scenes.LevelScene();
         PlayerLoop.Run(0.1f);
+        Assert.Equal("LevelScene2", GameBaseStatus.Instance.GetRunSceneName());
         EncryptionManager.SetDouble("LevelScene24huanObj0Px", 99);
         PlayerLoop.Pause(true);
         Assert.Equal(99, EncryptionManager.GetDouble("LevelScene24huanObj0Px", 99));

@@ -80,7 +80,6 @@ namespace GallaTec
         public static void GoToScene(string name, bool force = false)
         {
             while (UIController.Instance.PopTop()) { }
-            GameBaseStatus.Instance.SetRunSceneName(name);
             SceneManager.LoadScene(name);
         }
 
