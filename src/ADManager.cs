@@ -333,6 +333,7 @@ public class ADManager
 #endif
 
         // 由ad unit id，广告尺寸 (包括标准的 BANNER, IAB_BANNER, IAB_LEADERBOARD, IAB_MRECT), 和屏幕上的广告 
+        HideBannerAdTop();
         bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 
         // banner广告的请求的广告事件

@@ -17,18 +17,20 @@ public class BindNum : MonoBehaviour
     double lastNum;
     double addNum;
     bool isAnimed;
+    DataBase bindData;
     // Use this for initialization
     void Start()
     {
         // Empty dataKeys binds to GameStatus; otherwise to the data at those keys.
         if (dataKeys.Length == 0)
         {
-            GameStatus.Instance.gameStatusData.Bind(Change);
+            bindData = GameStatus.Instance.gameStatusData;
         }
         else
         {
-            DataManager.Instance.getData(dataKeys).Bind(Change);
+            bindData = DataManager.Instance.getData(dataKeys);
         }
+        bindData.Bind(Change);
     }
 
     void Change(DataBase data)
@@ -64,9 +66,9 @@ public class BindNum : MonoBehaviour
             }
             else
             {
-                lastNum = GameStatus.Instance.gameStatusData.GetNumberValue(dataName);
+                lastNum = bindData.GetNumberValue(dataName);
                 isAnimed = false;
-                tex.text = GetNumStr(GameStatus.Instance.gameStatusData.GetNumberValue(dataName));
+                tex.text = GetNumStr(bindData.GetNumberValue(dataName));
 
             }
         }
@@ -86,7 +88,11 @@ public class BindNum : MonoBehaviour
 
     private void OnDestroy()
     {
-        GameStatus.Instance.gameStatusData.Unbind(Change);
+        // Nothing is bound before Start.
+        if (bindData != null)
+        {
+            bindData.Unbind(Change);
+        }
 
     }
 }

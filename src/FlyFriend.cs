@@ -92,8 +92,16 @@ public class FlyFriend : MonoBehaviour
     private float attackTime;
     void Update()
     {
-        if(player == null || follow.target == null)
+        if(player == null)
         {
+            return;
+        }
+        if (follow.target == null)
+        {
+            // The chased enemy was destroyed: follow the player again.
+            enemyTarget = null;
+            attackTime = 0;
+            SetFollowTarget(playerFollwTarget);
             return;
         }
         if (enemyTarget != null)

@@ -90,10 +90,11 @@ public class MeteorManager : MonoBehaviour
         GameObject meteor = getIdleMeteor();
         float a = Random.value;
         APosition ap = meteor.GetComponent<APosition>();
-        // Each speed grows by 0 to 20% of its current value. Pooled meteors keep their earlier
-        // speeds, so this applies again on each reuse.
-        ap.speedX += ap.speedX * a * 0.2f;
-        ap.speedY += ap.speedY * a * 0.2f;
+        APosition origin = meteorObj.GetComponent<APosition>();
+        // Each speed is the prefab's plus 0 to 20% of it, so a reused meteor is no faster than a
+        // new one.
+        ap.speedX = origin.speedX + origin.speedX * a * 0.2f;
+        ap.speedY = origin.speedY + origin.speedY * a * 0.2f;
         meteor.transform.position = new Vector3(System.Convert.ToSingle(x), System.Convert.ToSingle(y), -1);
         
 

@@ -14,10 +14,10 @@ public class PinController : MonoBehaviour {
         // Waits one frame so the restore runs after this frame's setup calls.
         yield return null;
         // The key is scene name + level + object name, so objects with the same name share a save.
-        // A saved z of exactly 0 counts as nothing saved.
+        // A missing z (NaN) means nothing was saved.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
-        double v3z = (float)EncryptionManager.GetDouble(str + "Pz",0);
-        if(v3z != 0)
+        double v3z = (float)EncryptionManager.GetDouble(str + "Pz", double.NaN);
+        if(!double.IsNaN(v3z))
         {
             transform.position = new Vector3((float)EncryptionManager.GetDouble(str + "Px", 0),(float)EncryptionManager.GetDouble(str + "Py", 0), (float)v3z);
         }

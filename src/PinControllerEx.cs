@@ -12,12 +12,11 @@ public class PinControllerEx : MonoBehaviour {
     public IEnumerator Generate()
     {
         yield return null;
-        // Uses the same key scheme as PinController. The saved Ry value doubles as the flag, so a
-        // rotation whose y is exactly 0 is left unchanged. Components are used as stored, without
-        // normalising.
+        // Uses the same key scheme as PinController. A missing Ry (NaN) means nothing was saved.
+        // Components are used as stored, without normalising.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
-        double rz = (float)EncryptionManager.GetDouble(str + "Ry", 0);
-        if (rz != 0)
+        double rz = (float)EncryptionManager.GetDouble(str + "Ry", double.NaN);
+        if (!double.IsNaN(rz))
         {
             transform.rotation = new Quaternion((float)EncryptionManager.GetDouble(str + "Rx", 0), (float)rz,
                 (float)EncryptionManager.GetDouble(str + "Rz", 0),

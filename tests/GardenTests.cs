@@ -105,6 +105,23 @@ public class GardenTests
         Assert.Equal(10 - (5.65 * 0.75 + 1), Status.GetNumberValue("jinBi"), 6);
         Assert.Equal(0.54f, card.spriteB.color.r, 3);
 
+        // A number bound through dataKeys counts up to the card's level and lets go when destroyed.
+        var bind = Scenes.Add<BindNum>(new GameObject("LvNum"));
+        bind.dataKeys = new[] { "GameStatus", "jinBi1" };
+        bind.dataName = "level";
+        bind.isFormat = false;
+        bind.isAnim = true;
+        bind.tex = Scenes.Add<Text>(bind.gameObject);
+        Status.SetNumberValue("jinBi", 100);
+        PlayerLoop.Step(0.02f);
+        card.onClidk();
+        PlayerLoop.Run(0.5f);
+        Assert.Equal("2", bind.tex.text);
+        bind.isAnim = false;
+        Object.Destroy(bind.gameObject);
+        card.onClidk();
+        Assert.Equal("2", bind.tex.text);
+
         Status.SetNumberValue("jinBi", 1e40);
         var top = Card(45, 0);
         Assert.Equal("MAX", top.needT.text);
@@ -171,6 +188,8 @@ public class GardenTests
         }
         Assert.Equal(3, most);
         Assert.Equal(3, g.transform.childCount);
+        // Reused meteors keep to at most 20% above the prefab's speed.
+        Assert.All(g.transform.Cast<Transform>(), t => Assert.InRange(t.GetComponent<APosition>().speedY, -0.36f, -0.3f));
         Assert.Equal(3, EncryptionManager.GetDouble("meteorNum"));
     }
 

@@ -204,6 +204,13 @@ public class LevelTests
         Assert.Same(player.flyTarget, fly.follow.target);
         PlayerLoop.Run(2f);
         Assert.Equal(player.flyTarget.position, fly.transform.position);
+
+        // A chased trap that is destroyed sends it back to the player too.
+        player.Explore();
+        Assert.Same(traps[1].transform, fly.follow.target);
+        Object.Destroy(traps[1].gameObject);
+        PlayerLoop.Step(0.02f);
+        Assert.Same(player.flyTarget, fly.follow.target);
     }
 
     [Fact]

@@ -110,6 +110,13 @@ public class ShopTests
         Assert.Equal(shown + 2, AdBase.shown.Count);
         Assert.Equal("InterstitialAd", AdBase.shown[shown + 1]);
 
+        // The banner's overlay closing, as the ad SDK tells it, swaps the banner for a new one.
+        var field = typeof(ADManager).GetField("bannerView", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        var banner = (BannerView)field.GetValue(ADManager.Instance);
+        ADManager.Instance.BHandleOnAdClosed(banner, System.EventArgs.Empty);
+        Assert.True(banner.destroyed);
+        Assert.False(((BannerView)field.GetValue(ADManager.Instance)).destroyed);
+
         Host.Boot(RuntimePlatform.LinuxPlayer);
         Assert.False(ADManager.Instance.ShowIntersitialAd());
         Assert.Equal("没有广告配置文件 Resources/AD/ADDATA", Host.Screen("Hint").GetComponent<UIHint>().text.text);

@@ -102,8 +102,9 @@ public class WaterTests
         var ring = menu.boxListGenerate.objList[1].transform;
         ring.position = new Vector3(1, 2, 3);
         ring.rotation = Quaternion.Euler(0, 0, 30);
-        GameStatus.Instance.pinList.First(p => p.name == "Pin1").position = new Vector3(-1, -3, 2);
-        GameStatus.Instance.pinList.First(p => p.name == "Pin2").rotation = Quaternion.Euler(0, 45, 0);
+        // A pin at z 0, and one turned about z alone, as in 2D.
+        GameStatus.Instance.pinList.First(p => p.name == "Pin1").position = new Vector3(-1, -3, 0);
+        GameStatus.Instance.pinList.First(p => p.name == "Pin2").rotation = Quaternion.Euler(0, 0, 45);
         Click<SimpleLevelButtonNext>();
 
         Start(folder);
@@ -111,8 +112,8 @@ public class WaterTests
         ring = menu.boxListGenerate.objList[1].transform;
         Assert.Equal(new Vector3(1, 2, 3), ring.position);
         Assert.Equal(30, ring.eulerAngles.z, 3);
-        Assert.Equal(new Vector3(-1, -3, 2), GameStatus.Instance.pinList.First(p => p.name == "Pin1").position);
-        Assert.Equal(45, GameStatus.Instance.pinList.First(p => p.name == "Pin2").eulerAngles.y, 3);
+        Assert.Equal(new Vector3(-1, -3, 0), GameStatus.Instance.pinList.First(p => p.name == "Pin1").position);
+        Assert.Equal(45, GameStatus.Instance.pinList.First(p => p.name == "Pin2").eulerAngles.z, 3);
 
         // Quitting saves too.
         menu.boxListGenerate.objList[0].transform.position = new Vector3(-2, 1, 1);
