@@ -73,7 +73,7 @@ public class ADManager
 
 
 
-            if (ADTest)
+            if (ADTest && dic != null)
             { //官方测试广告
                 if (dic.ContainsKey(key + "_v"))
                 {
@@ -288,6 +288,7 @@ public class ADManager
         if (InterstitialADStatus.loadNum < loadMaxNum)
         {
             InterstitialADStatus.loadNum++;
+            interstitial.Destroy();
             RequestInterstitial();
         }
     }
@@ -465,6 +466,7 @@ public class ADManager
         if (InterstitialADStatus.loadNum >= loadMaxNum)
         {
             InterstitialADStatus.loadNum = 0;
+            interstitial.Destroy();
             RequestInterstitial();
         }
         return false;

@@ -128,9 +128,9 @@ public class BobbitWorm : TriggerEnemyBase, BaitInterface, HeadAttackInterface
                 bodyList.Add(g);
                 // The segment faces the target, then only its Z rotation is kept so it stays flat
                 // in 2D.
+                g.transform.position = target.position;
                 g.transform.right = attackTarget.position - g.transform.position;
                 g.transform.localEulerAngles = new Vector3(0, 0, g.transform.localEulerAngles.z);
-                g.transform.position = target.position;
                 // The head advances by at most moveDis per segment, e.g. 0.5 units.
                 target.position = Vector3.MoveTowards(target.position, attackTarget.position, moveDis);
             }

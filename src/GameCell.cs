@@ -47,7 +47,7 @@ public class GameCell : MonoBehaviour
         maxLevel = System.Math.Pow(2, GameStatus.Instance.gameStatusData.GetNumberValue("level"));
         // Picks a random plant from 0 to 16. Indices whose remainder mod 6 is 4 or 5 also show
         // water.
-        int zhiWuIndex = Mathf.FloorToInt(17 * UnityEngine.Random.value);
+        int zhiWuIndex = System.Math.Min(Mathf.FloorToInt(17 * UnityEngine.Random.value), 16);
         int isWhat = zhiWuIndex % 6;
         water.SetActive(isWhat == 4 || isWhat == 5);
 

@@ -147,7 +147,7 @@ public class GameStatus
 
     public void SetStartScene(string name)
     {
-        GameBaseStatus.Instance.SetStartSceneName("StartScene2");
+        GameBaseStatus.Instance.SetStartSceneName(name);
     }
 
     public bool IsOver()

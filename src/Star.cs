@@ -23,7 +23,7 @@ public class Star : MonoBehaviour
         if(aColor != null)
         aColor.SetTime(a * aColor.time + aColor.time);
         aScale.SetTime(a * aScale.time + aScale.time);
-        int t = Mathf.FloorToInt(Sprites.Length * Random.value);
+        int t = System.Math.Min(Mathf.FloorToInt(Sprites.Length * Random.value), Sprites.Length - 1);
         
         Image image = transform.GetComponent<Image>();
         if(image != null)

@@ -8,9 +8,9 @@ public class testMove : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-        // Only left input acts here, and it sets x velocity to i.
+        // Only left input acts here, and it sets x velocity to -i.
         if(Input.GetAxisRaw("Horizontal")<0){
-            rb2d.velocity = new Vector2(i, rb2d.velocity.y);
+            rb2d.velocity = new Vector2(-i, rb2d.velocity.y);
         }
 
     }

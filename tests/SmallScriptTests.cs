@@ -89,7 +89,7 @@ public class SmallScriptTests
         PlayerLoop.Step(0.02f);
         Assert.Equal(51, Host.CountNamed("Drop(Clone)"));
         Assert.Equal(-5, wheel.GetComponent<Rigidbody>().torque.x);
-        Assert.Equal(5, walker.rb2d.velocity.x);
+        Assert.Equal(-5, walker.rb2d.velocity.x);
         Assert.False(GUIAnimSystemFREE.Instance.m_AutoAnimation);
 
         energy.Init(1);
