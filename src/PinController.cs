@@ -14,7 +14,7 @@ public class PinController : MonoBehaviour {
         // Waits one frame so the restore runs after this frame's setup calls.
         yield return null;
         // The key is scene name + level + object name, so objects with the same name share a save.
-        // A missing z (NaN) means nothing was saved.
+        // With nothing saved, z reads NaN and the position is left as it is.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
         double v3z = (float)EncryptionManager.GetDouble(str + "Pz", double.NaN);
         if(!double.IsNaN(v3z))

@@ -12,7 +12,8 @@ public class PinControllerEx : MonoBehaviour {
     public IEnumerator Generate()
     {
         yield return null;
-        // Uses the same key scheme as PinController. A missing Ry (NaN) means nothing was saved.
+        // Uses the same key scheme as PinController. With nothing saved, Ry reads NaN and the rotation
+        // is left as it is.
         // Components are used as stored, without normalising.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
         double rz = (float)EncryptionManager.GetDouble(str + "Ry", double.NaN);
