@@ -44,9 +44,9 @@ public class BoxListGenerate : MonoBehaviour
         {
             GameObject g = GameObjManager.Instance.GetGameObj(path, target);
             objList.Add(g);
-            var t2 = string.Format("{0}huanObj{1}", name, i);
-            var rotation = new Quaternion((float)EncryptionManager.GetDouble(t2 + "Rx"), (float)EncryptionManager.GetDouble(t2 + "Ry"),
-                (float)EncryptionManager.GetDouble(t2 + "Rz"), (float)EncryptionManager.GetDouble(t2 + "Rw"));
+            var key = string.Format("{0}huanObj{1}", name, i);
+            var rotation = new Quaternion((float)EncryptionManager.GetDouble(key + "Rx"), (float)EncryptionManager.GetDouble(key + "Ry"),
+                (float)EncryptionManager.GetDouble(key + "Rz"), (float)EncryptionManager.GetDouble(key + "Rw"));
             // A saved rotation is never all zeros, so all zeros means nothing was saved.
             if (rotation.x == 0 && rotation.y == 0 && rotation.z == 0 && rotation.w == 0)
             {
@@ -54,8 +54,8 @@ public class BoxListGenerate : MonoBehaviour
             }
             else
             {
-                g.transform.position = new Vector3((float)EncryptionManager.GetDouble(t2 + "Px"), (float)EncryptionManager.GetDouble(t2 + "Py"),
-                    (float)EncryptionManager.GetDouble(t2 + "Pz"));
+                g.transform.position = new Vector3((float)EncryptionManager.GetDouble(key + "Px"), (float)EncryptionManager.GetDouble(key + "Py"),
+                    (float)EncryptionManager.GetDouble(key + "Pz"));
                 g.transform.rotation = rotation;
             }
         }

@@ -28,7 +28,7 @@ public class CardCell : MonoBehaviour
 
     string cellName;
 
-    string str;
+    string currency;
 
     DataBase data;
 
@@ -40,10 +40,10 @@ public class CardCell : MonoBehaviour
     {
         index = i;
         type = t;
-        str = "jinBi";
+        currency = "jinBi";
         if (type == 1)
         {
-            str = "zuanShi";
+            currency = "zuanShi";
             sprite.sprite = LoadObjManager.Instance.GetLoadObj<Sprite>(string.Format("Textures/mofa/mofa_{0}", index));
             spriteM.sprite = LoadObjManager.Instance.GetLoadObj<Sprite>("Textures/zuanshi9ex");
             needNumS = System.Math.Pow(3, index) * 0.75d;
@@ -55,7 +55,7 @@ public class CardCell : MonoBehaviour
             needNumS = System.Math.Pow(5.65d, index) * 0.75d;
             attackNumS = System.Math.Pow(3.5d, index) * 0.25d;
         }
-        cellName = str + this.index;
+        cellName = currency + this.index;
         level = EncryptionManager.GetDouble(cellName, 0);
         // Index 0 overrides the base values to 1 and never starts below level 1, so the first card
         // is always owned.
@@ -113,7 +113,7 @@ public class CardCell : MonoBehaviour
         {
             return;
         }
-        var num = GameStatus.Instance.gameStatusData.GetNumberValue(str);
+        var num = GameStatus.Instance.gameStatusData.GetNumberValue(currency);
         if (num >= needNum)
         {
             level++;
@@ -128,7 +128,7 @@ public class CardCell : MonoBehaviour
                 spriteA.sprite = LoadObjManager.Instance.GetLoadObj<Sprite>("Textures/jiantou66");
             }
 
-            GameStatus.Instance.gameStatusData.SetNumberValue(str, num - needNum);
+            GameStatus.Instance.gameStatusData.SetNumberValue(currency, num - needNum);
             updateStatus();
         }
     }
@@ -139,9 +139,9 @@ public class CardCell : MonoBehaviour
     /// </summary>
     void Change(DataBase data)
     {
-        if (data.initBind || data.ChangeDic.ContainsKey(str))
+        if (data.initBind || data.ChangeDic.ContainsKey(currency))
         {
-            if (data.GetNumberValue(str) >= needNum)
+            if (data.GetNumberValue(currency) >= needNum)
             {
                 spriteB.color = new Color(0.89f, 0.81f, 0.10f);
             }

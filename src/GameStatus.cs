@@ -36,15 +36,15 @@ public class GameStatus
             // Only the first 38 ring slots are migrated.
             for (int i = 0; i < 38; i++)
             {
-                var t2 = string.Format("WaterGameScene1huanObj{0}", i);
-                var t1 = string.Format("huanObj{0}", i);
-                EncryptionManager.SetDouble(t2 + "Px", EncryptionManager.GetDouble(t1 + "Px", 0));
-                EncryptionManager.SetDouble(t2 + "Py", EncryptionManager.GetDouble(t1 + "Py", 0));
-                EncryptionManager.SetDouble(t2 + "Pz", EncryptionManager.GetDouble(t1 + "Pz", 0));
-                EncryptionManager.SetDouble(t2 + "Rx", EncryptionManager.GetDouble(t1 + "Rx", 0));
-                EncryptionManager.SetDouble(t2 + "Ry", EncryptionManager.GetDouble(t1 + "Ry", 0));
-                EncryptionManager.SetDouble(t2 + "Rz", EncryptionManager.GetDouble(t1 + "Rz", 0));
-                EncryptionManager.SetDouble(t2 + "Rw", EncryptionManager.GetDouble(t1 + "Rw", 0));
+                var newKey = string.Format("WaterGameScene1huanObj{0}", i);
+                var oldKey = string.Format("huanObj{0}", i);
+                EncryptionManager.SetDouble(newKey + "Px", EncryptionManager.GetDouble(oldKey + "Px", 0));
+                EncryptionManager.SetDouble(newKey + "Py", EncryptionManager.GetDouble(oldKey + "Py", 0));
+                EncryptionManager.SetDouble(newKey + "Pz", EncryptionManager.GetDouble(oldKey + "Pz", 0));
+                EncryptionManager.SetDouble(newKey + "Rx", EncryptionManager.GetDouble(oldKey + "Rx", 0));
+                EncryptionManager.SetDouble(newKey + "Ry", EncryptionManager.GetDouble(oldKey + "Ry", 0));
+                EncryptionManager.SetDouble(newKey + "Rz", EncryptionManager.GetDouble(oldKey + "Rz", 0));
+                EncryptionManager.SetDouble(newKey + "Rw", EncryptionManager.GetDouble(oldKey + "Rw", 0));
             }
 
             EncryptionManager.SetDouble("WaterGameScene1waterHuanNumMax", EncryptionManager.GetDouble("waterHuanNumMax", 0));
@@ -250,26 +250,26 @@ public class GameStatus
             {
                 // Ring keys depend on list order, so restoring relies on the same objList
                 // ordering.
-                var t2 = string.Format("{0}huanObj{1}", name, index);
-                EncryptionManager.SetDouble(t2 + "Px", obj.transform.position.x);
-                EncryptionManager.SetDouble(t2 + "Py", obj.transform.position.y);
-                EncryptionManager.SetDouble(t2 + "Pz", obj.transform.position.z);
-                EncryptionManager.SetDouble(t2 + "Rx", obj.transform.rotation.x);
-                EncryptionManager.SetDouble(t2 + "Ry", obj.transform.rotation.y);
-                EncryptionManager.SetDouble(t2 + "Rz", obj.transform.rotation.z);
-                EncryptionManager.SetDouble(t2 + "Rw", obj.transform.rotation.w);
+                var key = string.Format("{0}huanObj{1}", name, index);
+                EncryptionManager.SetDouble(key + "Px", obj.transform.position.x);
+                EncryptionManager.SetDouble(key + "Py", obj.transform.position.y);
+                EncryptionManager.SetDouble(key + "Pz", obj.transform.position.z);
+                EncryptionManager.SetDouble(key + "Rx", obj.transform.rotation.x);
+                EncryptionManager.SetDouble(key + "Ry", obj.transform.rotation.y);
+                EncryptionManager.SetDouble(key + "Rz", obj.transform.rotation.z);
+                EncryptionManager.SetDouble(key + "Rw", obj.transform.rotation.w);
                 index++;
             }
             foreach (var pin in pinList)
             {
-                var t2 = string.Format("{0}{1}", name, pin.name);
-                EncryptionManager.SetDouble(t2 + "Px", pin.position.x);
-                EncryptionManager.SetDouble(t2 + "Py", pin.position.y);
-                EncryptionManager.SetDouble(t2 + "Pz", pin.position.z);
-                EncryptionManager.SetDouble(t2 + "Rx", pin.rotation.x);
-                EncryptionManager.SetDouble(t2 + "Ry", pin.rotation.y);
-                EncryptionManager.SetDouble(t2 + "Rz", pin.rotation.z);
-                EncryptionManager.SetDouble(t2 + "Rw", pin.rotation.w);
+                var key = string.Format("{0}{1}", name, pin.name);
+                EncryptionManager.SetDouble(key + "Px", pin.position.x);
+                EncryptionManager.SetDouble(key + "Py", pin.position.y);
+                EncryptionManager.SetDouble(key + "Pz", pin.position.z);
+                EncryptionManager.SetDouble(key + "Rx", pin.rotation.x);
+                EncryptionManager.SetDouble(key + "Ry", pin.rotation.y);
+                EncryptionManager.SetDouble(key + "Rz", pin.rotation.z);
+                EncryptionManager.SetDouble(key + "Rw", pin.rotation.w);
             }
 
             EncryptionManager.SetString("isSave", "1");

@@ -58,16 +58,16 @@ public class LeaderboardLayer : MonoBehaviour
         else
         {
             // Any key other than "normal" or "difficult" falls back to the easy label.
-            string text2 = "简单";
+            string difficultyText = "简单";
             if (key == "normal")
             {
-                text2 = "普通";
+                difficultyText = "普通";
             }
             else if (key == "difficult")
             {
-                text2 = "困难";
+                difficultyText = "困难";
             }
-            string[] texts = new string[] { LocalizationManager.Instance.GetLocalizedValue(text2) };
+            string[] texts = new string[] { LocalizationManager.Instance.GetLocalizedValue(difficultyText) };
 
             UIController.Instance.PushHint("leaderboardInfo", "排行榜距离说明", texts, false);
 

@@ -82,10 +82,10 @@ public class MeteorManager : MonoBehaviour
         // x spans 0 to twice cameraSize.x, and y starts at half of cameraSize.y.
         double newX = Random.value * Scale2D.cameraSize.x * 2;
         double newY = Scale2D.cameraSize.y / 2;
-        addStarToScreen(newX, newY);
+        addMeteorToScreen(newX, newY);
     }
 
-    public void addStarToScreen(double x,double y)
+    public void addMeteorToScreen(double x,double y)
     {
         GameObject meteor = getIdleMeteor();
         float a = Random.value;

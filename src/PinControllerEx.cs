@@ -16,10 +16,10 @@ public class PinControllerEx : MonoBehaviour {
         // is left as it is.
         // Components are used as stored, without normalising.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
-        double rz = (float)EncryptionManager.GetDouble(str + "Ry", double.NaN);
-        if (!double.IsNaN(rz))
+        double ry = EncryptionManager.GetDouble(str + "Ry", double.NaN);
+        if (!double.IsNaN(ry))
         {
-            transform.rotation = new Quaternion((float)EncryptionManager.GetDouble(str + "Rx", 0), (float)rz,
+            transform.rotation = new Quaternion((float)EncryptionManager.GetDouble(str + "Rx", 0), (float)ry,
                 (float)EncryptionManager.GetDouble(str + "Rz", 0),
                 (float)EncryptionManager.GetDouble(str + "Rw", 0));
         }

@@ -73,10 +73,10 @@ public class Share : MonoBehaviour
             }
             float cameraH = screenshotCamera.orthographicSize * 2;
             Vector2 cameraSize = new Vector2(screenshotCamera.aspect * cameraH, cameraH);
-            // With Bounds set, the capture height equals the Bounds height, since hVal2 is half of
+            // With Bounds set, the capture height equals the Bounds height, since margin is half of
             // the spare camera height.
-            float hVal2 = Bounds != null ? (cameraSize.y - Bounds.bounds.size.y) / 2 : 0;
-            ScreenshotController.Instance.CaptureByCamera(screenshotCamera, new Rect(0, 0, cameraSize.x * zoom, (cameraSize.y - hVal2 * 2) * zoom), ShareTexture, filePath);
+            float margin = Bounds != null ? (cameraSize.y - Bounds.bounds.size.y) / 2 : 0;
+            ScreenshotController.Instance.CaptureByCamera(screenshotCamera, new Rect(0, 0, cameraSize.x * zoom, (cameraSize.y - margin * 2) * zoom), ShareTexture, filePath);
         }
         else
         {

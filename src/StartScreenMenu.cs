@@ -14,7 +14,7 @@ public class StartScreenMenu : MonoBehaviour
     /// The level instance taken from the object pool; it is handed back to the pool before the next
     /// level is fetched.
     /// </summary>
-    GameObject pin;
+    GameObject levelObject;
 
     /// <summary>
     /// The level shown, which a level button's nowLevel must not replace before it is saved.
@@ -39,11 +39,11 @@ public class StartScreenMenu : MonoBehaviour
         // with no saved value reads 0.
         GameStatus.Instance.gameStatusData.SetNumberValue("waterHuanNumMax", EncryptionManager.GetDouble(GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + "waterHuanNumMax", 0));
         GameStatus.Instance.startScreenMenu = this;
-        pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        levelObject = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
         level = GameStatus.Instance.nowLevel;
         // The level prefab must carry a SimpleData component, because its num sets the water
         // capacity.
-        boxListGenerate.num = pin.GetComponent<SimpleData>().num;
+        boxListGenerate.num = levelObject.GetComponent<SimpleData>().num;
         GameStatus.Instance.waterMax = boxListGenerate.num;
         GameStatus.Instance.WaterNum = 0;
         // Play time is keyed by level number alone, without the scene name used for the maximum
@@ -69,10 +69,10 @@ public class StartScreenMenu : MonoBehaviour
         GameStatus.Instance.gameStatusData.SetNumberValue("waterHuanNumMax", EncryptionManager.GetDouble(GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + "waterHuanNumMax", 0));
         // The old level goes back to the pool before the new one is fetched under the same key
         // prefix.
-        GameObjManager.Instance.RecycleObj(pin);
-        pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        GameObjManager.Instance.RecycleObj(levelObject);
+        levelObject = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
         level = GameStatus.Instance.nowLevel;
-        boxListGenerate.num = pin.GetComponent<SimpleData>().num;
+        boxListGenerate.num = levelObject.GetComponent<SimpleData>().num;
         GameStatus.Instance.waterMax = boxListGenerate.num;
         GameStatus.Instance.WaterNum = 0;
         // Reset runs after num is updated, so the list is rebuilt at the new level's size.
@@ -94,10 +94,10 @@ public class StartScreenMenu : MonoBehaviour
             GameStatus.Instance.nowLevel = 1;
         }
         GameStatus.Instance.gameStatusData.SetNumberValue("waterHuanNumMax", EncryptionManager.GetDouble(GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + "waterHuanNumMax", 0));
-        GameObjManager.Instance.RecycleObj(pin);
-        pin = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
+        GameObjManager.Instance.RecycleObj(levelObject);
+        levelObject = GameObjManager.Instance.GetGameObj("Prefabs/WLevel" + GameStatus.Instance.nowLevel);
         level = GameStatus.Instance.nowLevel;
-        boxListGenerate.num = pin.GetComponent<SimpleData>().num;
+        boxListGenerate.num = levelObject.GetComponent<SimpleData>().num;
         GameStatus.Instance.waterMax = boxListGenerate.num;
         GameStatus.Instance.WaterNum = 0;
         boxListGenerate.Reset();
