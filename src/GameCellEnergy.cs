@@ -17,7 +17,7 @@ public class GameCellEnergy : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        if (!(bool)sprite)
+        if (!sprite)
         {
             sprite = transform.GetComponent<SpriteRenderer>();
         }

@@ -16,7 +16,7 @@ public class PinController : MonoBehaviour {
         // The key is scene name + level + object name, so objects with the same name share a save.
         // With nothing saved, z reads NaN and the position is left as it is.
         string str = GameBaseStatus.Instance.GetRunSceneName() + GameStatus.Instance.nowLevel + transform.name;
-        double v3z = (float)EncryptionManager.GetDouble(str + "Pz", double.NaN);
+        double v3z = EncryptionManager.GetDouble(str + "Pz", double.NaN);
         if(!double.IsNaN(v3z))
         {
             transform.position = new Vector3((float)EncryptionManager.GetDouble(str + "Px", 0),(float)EncryptionManager.GetDouble(str + "Py", 0), (float)v3z);

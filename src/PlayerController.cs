@@ -384,7 +384,7 @@ public class PlayerController : MonoBehaviour
             speed = 1.0f;
         }else if (speed < -1.0f)
         {
-            speed = -1.0f; ;
+            speed = -1.0f;
         }
        
     }
@@ -538,11 +538,9 @@ public class PlayerController : MonoBehaviour
         }
         anim.SetFloat("Speed", Mathf.Abs(speed));
 
-        float t = Time.deltaTime;
         // Velocity uses a fixed 0.015 factor, not frame time, so it is the same at any frame rate:
         // speed 1 × maxSpeed 6 × 0.015 = 0.09 on x.
-        t = 0.015f;
-        rb2d.velocity = new Vector2(speed * maxSpeed * t, rb2d.velocity.y);
+        rb2d.velocity = new Vector2(speed * maxSpeed * 0.015f, rb2d.velocity.y);
      
         // Ground probe of radius 0.05 at groundCheck.
         isGrounded = Physics2D.OverlapCircle(groundCheck.position, 0.05f, whatIsGround);

@@ -53,8 +53,7 @@ public class Share : MonoBehaviour
     private void TakeScreenshot()
     {
         logo.SetActive(true);
-        string filePath = null;
-        filePath = Application.persistentDataPath + "/share.png";
+        string filePath = Application.persistentDataPath + "/share.png";
         float zoom = 100;
         if (screenshotCamera != null)
         {
@@ -93,8 +92,7 @@ public class Share : MonoBehaviour
         {
             screenshotCamera.gameObject.SetActive(false);
         }
-        string filePath = null;
-        filePath = Application.persistentDataPath + "/share.png";
+        string filePath = Application.persistentDataPath + "/share.png";
         ShareManager.Instance.Share(LocalizationManager.Instance.GetLocalizedValue(shareStr), texture, FinishedSharing, filePath);
         Destroy(texture);
         logo.SetActive(false);
