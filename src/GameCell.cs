@@ -86,7 +86,7 @@ public class GameCell : MonoBehaviour
         {
             return;
         }
-        // Moves the tutorial hint from step 2 to step 3 on the first real growth.
+        // Moves the tutorial hint from step 1 to step 2 on the first real growth.
         if(num>0 && DataManager.Instance.getData("GameStatus").GetNumberValue("GameHint") == 1)
         {
             DataManager.Instance.getData("GameStatus").SetNumberValue("GameHint",2);

@@ -19,7 +19,7 @@ public class GetJinBi : MonoBehaviour
         }
         getNum++;
         GameStatus.Instance.gameStatusData.SetNumberValue("getNum", getNum);
-        // Moves the tutorial hint from step 3 on collecting.
+        // Moves the tutorial hint from step 2 to step 3 on collecting.
         if (DataManager.Instance.getData("GameStatus").GetNumberValue("GameHint") == 2)
         {
             DataManager.Instance.getData("GameStatus").SetNumberValue("GameHint",3);

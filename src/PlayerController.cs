@@ -91,7 +91,7 @@ public class PlayerController : MonoBehaviour
             {
                 Timer.Instance.DelayInvoke(0f, () =>
                 {
-                    GameStatus.Instance.SetPlayerStatus(0);
+                    GameStatus.Instance.SetPlayerStatus(PlayerStatus.DEATH);
                 });
             }
 
@@ -260,7 +260,7 @@ public class PlayerController : MonoBehaviour
         // death, 1 means respawn.
         if (!data.initBind && data.ChangeDic.ContainsKey("PlayerStatus"))
         {
-            if (data.GetNumberValue("PlayerStatus") == 0)
+            if (data.GetNumberValue("PlayerStatus") == PlayerStatus.DEATH)
             {
                 CreateCloud(false);
 
